@@ -1,0 +1,23 @@
+using DG.Tweening;
+using UnityEngine;
+using Spine.Unity;
+using UnityEngine.UI;
+using Spine;
+using Spine.Unity.AttachmentTools;
+
+
+namespace ClientLogic
+{
+    public class ScriptCombat_6358 : CombatEventListener
+    {
+        public bool Event_1()
+        {
+            if (MyRoundNum == 1)
+            {
+                ShowStory(635801);
+                return true;
+            }
+            return false;
+        }
+    }
+}

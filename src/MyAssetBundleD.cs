@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.Networking;
+using UnityEngine.SceneManagement;
+
+public class MyAssetBundleD
+{
+    public MyAssetBundleD()
+    {
+    }
+
+    //资源对象实例
+    public static MyAssetBundleD Instance = new MyAssetBundleD();
+}
