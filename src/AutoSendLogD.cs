@@ -2,7 +2,6 @@
  * Shared instance whose OnApplicationQuit handler calls SendLogToServer.
  */
 using UnityEngine;
-using MiniJSON;
 
 
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using ClientLogic;
 using Common;
-using DG.Tweening;
-using GameFramework;
 
 public class BattleHexagon : Hexagon {
 

@@ -8,7 +8,6 @@ using UnityEngine;
 using System;
 using Common;
 using ClientLogic;
-using Common.Timer;
 
 public class ClientMain : MonoBehaviour
 {

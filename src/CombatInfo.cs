@@ -8,6 +8,7 @@
  */
 using System.Collections.Generic;
 using Common;
+using ClientLogic;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -6,6 +6,7 @@
  * confirming launches the chosen fleet once the frame guard and the ship-count check pass.
  */
 using Common;
+using ClientLogic;
 using UnityEngine;
 using UnityEngine.UI;
 

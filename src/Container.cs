@@ -37,7 +37,7 @@ public class Container
     /// </summary>
     public IEnumerator<KeyValuePair<string, object>> GetEnumerator()
     {
-        return entities.GetEnumerator();
+        return ((IEnumerable<KeyValuePair<string, object>>)entities).GetEnumerator();
     }
 
 

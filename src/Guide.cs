@@ -93,7 +93,7 @@ public class Guide : BaseGui
 	/// <summary>
 	/// 向外调用该方法以加载引导界面并初始化数据
 	/// </summary>
-	public static bool ShowGuide(string guideName, Action onConfirm, Action onGuideClose = null,bool needClick=false)
+	public static bool ShowGuide(string guideName, Action onConfirm = null, Action onGuideClose = null,bool needClick=false)
 	{
 		if (!CanShowGuide(guideName))
 		{

@@ -60,7 +60,7 @@ public class MainGui : BaseGui
     /// <summary>
     /// Handle of the pending delayed refresh, kept so that a newer refresh can stop it.
     /// </summary>
-    private Coroutine myRefreshCoroutine = null;
+    private UnityEngine.Coroutine myRefreshCoroutine = null;
 
 
     public override void Open()

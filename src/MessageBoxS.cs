@@ -17,7 +17,7 @@ public class MessageBoxS : BaseGui
     private int frameCount = 0;
     private int frameInterval = 10;
 
-    public static void ShowMsg(string text, Action onConfirm, Action onAbrogate)
+    public static void ShowMsg(string text, Action onConfirm, Action onAbrogate = null)
     {
         MessageBoxS confirmationUI = GuiManager.Instance.Open(GuiName) as MessageBoxS;
         confirmationUI.CanBlockMap = !string.IsNullOrEmpty(text) ? true : false;

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Common;
-using ClientService;
 using JetBrains.Annotations;
 using UnityEngine;
 using SG;

@@ -12,11 +12,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Common;
-using TableConfig;
-using BaseData;
 using UnityEngine.UI;
-using Kanai;
-using EasingCore;
 
 
 namespace ClientLogic

@@ -4,7 +4,6 @@ using Common;
 using Common.MyLinq;
 using UnityEngine;
 using ClientLogic;
-using DG.Tweening;
 
 namespace ClientLogic
 {

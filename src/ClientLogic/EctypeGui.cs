@@ -8,7 +8,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using Mogo.Util;
 using Common;
 namespace ClientLogic
 {

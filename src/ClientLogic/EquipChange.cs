@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using LuaInterface;
 using Common;
-using DG.Tweening;
 
 namespace ClientLogic
 {

@@ -3,7 +3,6 @@
  * attackable markings stay on the grid.
  */
 using Common;
-using ProtoBuf;
 using UnityEngine;
 
 namespace ClientLogic

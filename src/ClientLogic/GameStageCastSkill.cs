@@ -11,7 +11,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common;
-using Common.Data;
 
 namespace ClientLogic
 {

@@ -5,8 +5,6 @@
 #region Using Directives
 
 using Common;
-using DataCenter;
-using ProtoBuf;
 
 #endregion
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Battle;
 using Common;
 using JetBrains.Annotations;
 using UnityEngine;

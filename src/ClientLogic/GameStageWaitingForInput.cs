@@ -1,4 +1,3 @@
-using Battle;
 using Common;
 using JetBrains.Annotations;
 using UnityEngine;

@@ -27,7 +27,7 @@ namespace ClientLogic
 
         private MainPortInfoItem[] MainPortInfoItems;
         private MainPortInfoGuard[] MainPortInfoGuards;
-        private Coroutine myRefreshCoroutine = null;
+        private UnityEngine.Coroutine myRefreshCoroutine = null;
         /// <summary>
         /// Left at the enum default and passed to every flagship slot; escorts get
         /// RoleActiveType.Guard, which MainPortInfoGuard uses for IsInHome and ShipToHome.

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Common;
-using DG.Tweening;
 
 namespace ClientLogic
 {

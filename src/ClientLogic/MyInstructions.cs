@@ -3,8 +3,6 @@ using Common;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Spine.Unity;
-using DG.Tweening;
 using UnityEngine.Events;
 using System.Linq;
 using System;

@@ -284,7 +284,7 @@ namespace ClientLogic
             myAluminumText.text = string.Format("{0}", player.GetPropertyAmountDesc(RolePropertyId.Equip6));
 
             //加载未编队指挥官队列
-            List<Common.Role> backupTemplates = CalcBackupRoles();
+            List<Role> backupTemplates = CalcBackupRoles();
             int totalCount = backupTemplates.Count;
             int rows = (totalCount - 1) / perColCount + 1;
 
@@ -327,7 +327,7 @@ namespace ClientLogic
             }
 
             //当仓库单位有变动时刷新
-            List<Common.Role> backupTemplates = CalcBackupRoles();
+            List<Role> backupTemplates = CalcBackupRoles();
             if (myBackupRolesCount != backupTemplates.Count)
             {
                 myBackupRolesCount = backupTemplates.Count;
@@ -346,7 +346,7 @@ namespace ClientLogic
             myScrollIndexCallback1s = loopVerticalScrollRect.GetComponentsInChildren<ScrollIndexCallback1>(true);
 
             //指挥官队列
-            List<Common.Role> backupTemplates = CalcBackupRoles();
+            List<Role> backupTemplates = CalcBackupRoles();
             int totalCount = backupTemplates.Count;
 
             foreach (ScrollIndexCallback1 scrollIndexCallback1 in myScrollIndexCallback1s)
@@ -420,12 +420,12 @@ namespace ClientLogic
         }
 
         //计算当前队伍可用的库存单位
-        private List<Common.Role> CalcBackupRoles()
+        private List<Role> CalcBackupRoles()
         {
-            List<Common.Role> list = new List<Common.Role>();
-            List<Common.Role> templates = Global.MainMeManager.MainPlayer.myBackupRoles;
+            List<Role> list = new List<Role>();
+            List<Role> templates = Global.MainMeManager.MainPlayer.myBackupRoles;
 
-            foreach (Common.Role role in templates)
+            foreach (Role role in templates)
             {
                 Common.TeamType teamType = role.TeamType;
                 if (roleActiveType == RoleActiveType.Main)
@@ -493,7 +493,7 @@ namespace ClientLogic
         public override void Close()
         {
             base.Close();
-            Common.MyGameSaveD.Instance.SaveAllData();
+            MyGameSaveD.Instance.SaveAllData();
         }
 
         private void OnRoleUpdated()

@@ -5,7 +5,6 @@ using UnityEngine.Events;
 using System.Collections;
 using System.Collections.Generic;
 using Common;
-using ClientService;
 
 namespace ClientLogic
 {
@@ -29,7 +28,7 @@ namespace ClientLogic
         private RoleActiveType myRoleActiveType; 
         private bool myMouseDown;
         private UGUIEventListener myEventListener;
-        private Coroutine myRoleAttribCoro;
+        private UnityEngine.Coroutine myRoleAttribCoro;
         private MyRoleFormation myRoleFormation;
 
         void Awake()

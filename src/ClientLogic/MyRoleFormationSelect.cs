@@ -4,7 +4,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using Common;
 using System.Collections.Generic;
-using ClientService;
 
 namespace ClientLogic
 {

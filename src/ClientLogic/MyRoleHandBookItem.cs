@@ -25,7 +25,7 @@ namespace ClientLogic
         private bool myMouseDown;
         private bool myDrag;        
         private UGUIEventListener myEventListener;
-        private Coroutine myRoleAttribCoro;
+        private UnityEngine.Coroutine myRoleAttribCoro;
         private MyHandBook myRoleHandBook;
 
         void Awake()

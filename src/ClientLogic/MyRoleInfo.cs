@@ -42,7 +42,7 @@ namespace ClientLogic
 
         MyRoleInfoItem[] myRoleInfoItems;
 
-        private Coroutine myRefreshCoroutine;
+        private UnityEngine.Coroutine myRefreshCoroutine;
 
         void Awake()
         {
@@ -256,7 +256,7 @@ namespace ClientLogic
             }
 
 
-            PvpNetMeManager meInstance = Global.MeManager1;
+            MeManager meInstance = Global.MeManager1;
             Common.Player sp = meInstance.Player;
             var target = roleActiveType == RoleActiveType.Main ? sp.myRoles : sp.myGuardRoles;
             int myRoleInfoItemsCount = myRoleInfoItems.Length;
@@ -333,7 +333,7 @@ namespace ClientLogic
 
         void OnClickRepair()
         {
-            PvpNetMeManager meInstance = Global.MeManager1;
+            MeManager meInstance = Global.MeManager1;
             Common.Player sp = meInstance.Player;
             var target = roleActiveType == RoleActiveType.Main ? sp.myRoles : sp.myGuardRoles;
             string notify = string.Empty;

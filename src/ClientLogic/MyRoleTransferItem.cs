@@ -1,4 +1,3 @@
-using Game;
 using Common;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,12 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Common;
-using PureMVC.Interfaces;
-using PureMVC.Patterns;
 using UnityEngine.UI;
-using barne_dnd;
-using Coelang;
-using Game;
 using LitJson;
 
 namespace ClientLogic

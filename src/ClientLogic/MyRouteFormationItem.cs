@@ -1,10 +1,6 @@
-using Cross;
 using UnityEngine;
 using UnityEngine.UI;
 using Common;
-using Coroutines;
-using Game;
-using barne_dnd;
 
 namespace ClientLogic
 {

@@ -1,11 +1,6 @@
 using System;
-using Cross;
-using PureMVC.Patterns;
 using UnityEngine;
 using UnityEngine.UI;
-using Coroutines;
-using Game;
-using PureMVC.Interfaces;
 using System.Collections.Generic;
 using Common;
 using LitJson;

@@ -1,10 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using MyExtendFunction;
 
 using Common;
-using ClientLogic.Gamedb;
 using System;
 
 namespace ClientLogic

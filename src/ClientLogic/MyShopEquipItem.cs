@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using Common;
-using ClientLogic.Gamedb;
 
 namespace ClientLogic
 {

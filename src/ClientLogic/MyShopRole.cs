@@ -1,10 +1,9 @@
 using UnityEngine;
+using Common;
 using UnityEngine.UI;
 using System.Collections.Generic;
 
-using MyExtendFunction;
 
-using ClientLogic.Gamedb;
 
 namespace ClientLogic
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using Common;
-using ClientLogic.Gamedb;
 
 namespace ClientLogic
 {
@@ -101,7 +100,7 @@ namespace ClientLogic
 			MyRoleAttrib myRoleAttrib=GuiManager.Instance.Open(MyRoleAttrib.GuiName) as MyRoleAttrib;
 			GameObjectD.MySetActive(myRoleAttrib.gameObject,true);
 			if (myRole == null) {
-				myRole = MyExtendFunction.Singleton<CombatInfoManager>.getInstance ().GenerateRole (false, new RoleCreateInfo (myClassId.ToString (), 1, 0));
+				myRole = Singleton<CombatInfoManager>.getInstance ().GenerateRole (false, new RoleCreateInfo (myClassId.ToString (), 1, 0));
 			}
 			myRoleAttrib.SetRoleAttrib (myRole, true);
 		}

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Common;
-using Global;
 
 namespace ClientLogic
 {

@@ -1,5 +1,3 @@
-using DOTArenaExtend;
-using NGGame;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using ClientLogic;
-using Spine.Unity;
 
 namespace ClientLogic
 {

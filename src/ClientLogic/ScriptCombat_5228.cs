@@ -1,8 +1,5 @@
 using ClientLogic;
-using ShareEnum;
 using UnityEngine;
-using DialogData;
-using MissionData;
 
 namespace ClientLogic
 {

@@ -1,4 +1,3 @@
-using LWSL;
 
 namespace ClientLogic
 {

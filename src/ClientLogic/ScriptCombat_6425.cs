@@ -1,9 +1,5 @@
-using DG.Tweening;
 using UnityEngine;
-using Spine.Unity;
 using UnityEngine.UI;
-using Spine;
-using Spine.Unity.AttachmentTools;
 
 
 namespace ClientLogic

@@ -1,10 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Spine.Unity;
 using UnityEngine;
+using Common;
 using UnityEngine.UI;
-using GameFramework;
 using UnityEngine.U2D;
 
 namespace ClientLogic

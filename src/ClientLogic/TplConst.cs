@@ -104,7 +104,8 @@ namespace ClientLogic
 		/// Count is the number of real modes (0 to 2), so it fits as a loop bound or array size but
 		/// is not a mode itself.
 		/// </summary>
-		Count = 3
+		Count = 3,
+		FullAuto = 4
 	}
 
 	public enum RoleType
@@ -157,7 +158,8 @@ namespace Common
 		KOR = 12,
 		AUS = 13,
 		AUT = 14,
-		SKR = 15
+		SKR = 15,
+		MyRoleNation_None = ALL
 	}
 
 	public enum MyRoleRare
@@ -169,7 +171,8 @@ namespace Common
 		BLUE = 3,
 		PURPLE = 4,
 		ORANGE = 5,
-		RED = 6
+		RED = 6,
+		MyRoleRare_None = ALL
 	}
 
 	public enum MixedType
@@ -268,7 +271,11 @@ namespace Common
 		DAMAGEGUN = 16,
 		DAMAGEFISH = 17,
 		DAMAGEMISSILE = 18,
-		DAMAGERAY = 19
+		DAMAGERAY = 19,
+		NULL = NONE,
+		ANTIAIRONLY = 20,
+		NIGHTFIGHTER = 21,
+		MAINLINE = 22
 	}
 
 	/// <summary>
@@ -388,7 +395,8 @@ namespace Common
 		EType = 1,
 		Equip = 2,
 		RType = 3,
-		Role = 4
+		Role = 4,
+		Money = 5
 	}
 
 	public enum BaggagePage
@@ -405,7 +413,8 @@ namespace Common
 		// Fields
 		CHAPTER = 0,
 		INSTANCE = 1,
-		TUTORIAL = 2
+		TUTORIAL = 2,
+		STEP = CHAPTER
 	}
 
 	public enum RoomType
@@ -414,7 +423,10 @@ namespace Common
 		Chapter = 0,
 		Battle = 1,
 		Ectype = 2,
-		Tutorial = 3
+		Tutorial = 3,
+		Main = Chapter,
+		MainCity = 4,
+		PT = 5
 	}
 
 	public enum PropLingSelectType

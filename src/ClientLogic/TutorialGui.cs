@@ -1,5 +1,4 @@
 using Common;
-using Global;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using Common;
-using Global;
 using System.Collections.Generic;
 using System;
 using UnityEngine;

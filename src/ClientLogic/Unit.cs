@@ -14,7 +14,6 @@ using UnityEngine;
 using System.Linq;
 using Common;
 using EventArgs = System.EventArgs;
-using DG.Tweening;
 using Debug = UnityEngine.Debug;
 
 namespace ClientLogic
@@ -79,7 +78,7 @@ namespace ClientLogic
         /// </summary>
         public int CommanderNumber;
 
-        public Common.Cell Cell { get; set; }
+        public Cell Cell { get; set; }
 
         /// <summary>
         /// Cleared from outside this code; DealDamage waits for it to become false after
@@ -618,7 +617,7 @@ namespace ClientLogic
             return false;
         }
 
-        private bool InCircleRange(Common.Cell target, int rangeMin, int rangeMax)
+        private bool InCircleRange(Cell target, int rangeMin, int rangeMax)
         {
             if (this.Cell.GetDistance(target) <= rangeMax &&
                 this.Cell.GetDistance(target) >= rangeMin)
@@ -1040,7 +1039,7 @@ namespace ClientLogic
         /// occupancy of both cells switches before any animation, so other code sees the unit at
         /// its destination at once. Path cost is summed over every cell in the list.
         /// </summary>
-        public virtual void Move(Common.Cell destinationCell, List<Common.Cell> path, bool costMovePoint = true, bool immediately = false, bool ignoreMoveCost = false)
+        public virtual void Move(Cell destinationCell, List<Cell> path, bool costMovePoint = true, bool immediately = false, bool ignoreMoveCost = false)
         {
             //在移动就返回
             if (IsMoving)
@@ -1118,7 +1117,7 @@ namespace ClientLogic
         /// UnitMoved. Each step moves at MovementSpeed units per second on X and Y only, keeping Z,
         /// and waits one frame per step.
         /// </summary>
-        protected virtual IEnumerator MovementAnimation(List<Common.Cell> path, Cell destinationCell, Cell OriCell)
+        protected virtual IEnumerator MovementAnimation(List<Cell> path, Cell destinationCell, Cell OriCell)
         {
             // Raise the flag
             this.IsMoving = true;
@@ -1158,7 +1157,7 @@ namespace ClientLogic
         }
 
         //能否移动到格子 unit能移动到格子区域的判断
-        public virtual bool IsCellMovableTo(Common.Cell cell)
+        public virtual bool IsCellMovableTo(Cell cell)
         {
             if (cell.IsTaken)
             {
@@ -1193,7 +1192,7 @@ namespace ClientLogic
         }
 
         //单位能否从cell通过
-        public virtual bool IsCellTraversable(Common.Cell cell)
+        public virtual bool IsCellTraversable(Cell cell)
         {
             if (cell.IsTaken)
             {
@@ -1233,7 +1232,7 @@ namespace ClientLogic
             return unit.Cell.OffsetCoord == this.Cell.OffsetCoord;
         }
 
-        public List<Common.Cell> GetAvailableDestinations(MapCellContainer container)
+        public List<Cell> GetAvailableDestinations(MapCellContainer container)
         {
             return FindAvailableCell(container, this.TotalMovementPoints);
         }
@@ -1242,13 +1241,13 @@ namespace ClientLogic
         /// The search radius is movement plus attack range. The cells counted for attack reach must
         /// still be traversable, so occupied cells are not included.
         /// </summary>
-        public List<Common.Cell> GetAvailableAttackCell(MapCellContainer container)
+        public List<Cell> GetAvailableAttackCell(MapCellContainer container)
         {
             return FindAvailableCell(container, this.TotalMovementPoints + AttackRange);
         }
 
         //查找路径 寻找两个格子最短的路径
-        public List<Common.Cell> FindPath(List<Common.Cell> cells, Common.Cell destination)
+        public List<Cell> FindPath(List<Cell> cells, Cell destination)
         {
             return pathfinder.FindPath(GetGraphEdges(cells), this.Cell, destination);
         }
@@ -1258,13 +1257,13 @@ namespace ClientLogic
         /// that radius filtered by moveType, which defaults to Water rather than to this unit's own
         /// MoveType.
         /// </summary>
-        public List<Common.Cell> FindPath(Common.MapCellContainer map, Common.Cell destination, int movePoint = 0, Common.MoveType moveType = Common.MoveType.Water)
+        public List<Cell> FindPath(Common.MapCellContainer map, Cell destination, int movePoint = 0, Common.MoveType moveType = Common.MoveType.Water)
         {
             if (movePoint == 0)
             {
                 movePoint = this.TotalMovementPoints;
             }
-            List<Common.Cell> cells = map.GetCircleRangeCells(Cell, movePoint, moveType);
+            List<Cell> cells = map.GetCircleRangeCells(Cell, movePoint, moveType);
             return FindPath(cells, destination);
         }
 
@@ -1275,14 +1274,14 @@ namespace ClientLogic
         /// neighbours. They cost the neighbour's MovementCost when the source cell is traversable
         /// or is this unit's own cell, and MovementMaxCost otherwise.
         /// </summary>
-        protected virtual Dictionary<Cell, Dictionary<Cell, int>> GetGraphEdges(List<Common.Cell> cells)
+        protected virtual Dictionary<Cell, Dictionary<Cell, int>> GetGraphEdges(List<Cell> cells)
         {
             var graph = this.Cell.parentContainer.cellCostDic;
 
-            foreach (Common.Cell cell in cells)
+            foreach (Cell cell in cells)
             {
-                List<Common.Cell> neighbours = cell.GetNeighbours(cells).FindAll(IsCellTraversable);
-                foreach (Common.Cell neighbour in neighbours)
+                List<Cell> neighbours = cell.GetNeighbours(cells).FindAll(IsCellTraversable);
+                foreach (Cell neighbour in neighbours)
                 {
                     if (this.IsCellTraversable(cell) || cell.Equals(this.Cell))
                     {
@@ -1303,21 +1302,21 @@ namespace ClientLogic
         /// returned list always starts with this unit's own cell. For example, a range of 2 returns
         /// the start cell, its free neighbours, and the free cells next to those neighbours.
         /// </summary>
-        public List<Common.Cell> FindAvailableCell(MapCellContainer container, int range)
+        public List<Cell> FindAvailableCell(MapCellContainer container, int range)
         {
-            List<Common.Cell> visited = new List<Common.Cell>();
+            List<Cell> visited = new List<Cell>();
             visited.Add(this.Cell);
-            List<List<Common.Cell>> fringes = new List<List<Common.Cell>>();
-            fringes.Add(new List<Common.Cell> { this.Cell });
+            List<List<Cell>> fringes = new List<List<Cell>>();
+            fringes.Add(new List<Cell> { this.Cell });
             for (int k = 1; k <= range; k++)
             {
 
-                fringes.Add(new List<Common.Cell>());
+                fringes.Add(new List<Cell>());
 
-                foreach (Common.Cell c in fringes[k - 1])
+                foreach (Cell c in fringes[k - 1])
                 {
-                    List<Common.Cell> newEdges = container.GetAllCircleRangeCells(c, 1);
-                    foreach (Common.Cell neighbour in newEdges)
+                    List<Cell> newEdges = container.GetAllCircleRangeCells(c, 1);
+                    foreach (Cell neighbour in newEdges)
                     {
 
                         // Blocked cells are never expanded, so the flood cannot pass through

@@ -8,7 +8,6 @@
  * the crew's summed fuel cost per path cell. Gains and spends of selected resources and roles are
  * reported to TalkingData, keyed by class id and source.
  */
-using DG.Tweening;
 using ClientLogic;
 using System;
 using System.Collections.Generic;
