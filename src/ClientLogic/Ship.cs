@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Common;
 using UnityEngine.UI;
-using UnityEngine.U2D;
 
 namespace ClientLogic
 {

@@ -1,0 +1,184 @@
+// Stand-in of the Unity engine (headless): assets, audio, camera and renderers as plain value holders;
+// nothing is played or drawn.
+using System;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+    // A blank sprite: 100x100 pixels at 100 pixels per unit.
+    public class Sprite : Object
+    {
+        public Rect rect { get { return new Rect(0f, 0f, 100f, 100f); } }
+        public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(1f, 1f, 0f)); } }
+    }
+
+    public class Texture : Object
+    {
+        public int width { get; set; }
+        public int height { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+    }
+
+    public class Material : Object
+    {
+        public Color color { get; set; } = Color.white;
+    }
+
+    public class Font : Object
+    {
+    }
+
+    public class AudioClip : Object
+    {
+        public float length { get { return 0f; } }
+    }
+
+    public class TextAsset : Object
+    {
+        private readonly byte[] m_Bytes;
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text); }
+        internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
+
+        public byte[] bytes { get { return m_Bytes; } }
+        public string text { get { return WWW.Decode(m_Bytes); } }
+        public override string ToString() { return text; }
+    }
+
+    // Keeps its state; a clip without looping stops when its length (0 for the blank clips) has passed.
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1f;
+        public float pitch = 1f;
+        public bool loop;
+        public bool mute;
+        public bool playOnAwake = true;
+        [NonSerialized] private bool playing;
+        [NonSerialized] private float startedAt;
+
+        public bool isPlaying { get { return playing && clip != null && (loop || Time.time < startedAt + clip.length); } }
+
+        public void Play()
+        {
+            playing = true;
+            startedAt = Time.time;
+        }
+
+        public void Stop() { playing = false; }
+        public void Pause() { playing = false; }
+        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f) { }
+    }
+
+    public class Camera : Behaviour
+    {
+        public bool orthographic;
+        public float orthographicSize = 5f;
+        public float fieldOfView = 60f;
+        public Color backgroundColor = Color.black;
+        private float m_Aspect = -1f;
+
+        public float aspect
+        {
+            get { return m_Aspect > 0f ? m_Aspect : (float)Screen.width / Screen.height; }
+            set { m_Aspect = value; }
+        }
+
+        // The first enabled, active camera tagged MainCamera.
+        public static Camera main
+        {
+            get
+            {
+                foreach (GameObject go in Engine.sceneObjects)
+                {
+                    if (go.destroyed || go.tag != "MainCamera" || !go.activeInHierarchy) continue;
+                    foreach (Component c in go.components)
+                    {
+                        if (c is Camera cam && cam.enabled) return cam;
+                    }
+                }
+                return null;
+            }
+        }
+
+        // The camera rendering at this moment; as in Unity, null outside rendering (always, here).
+        public static Camera current { get { return null; } }
+
+        // An orthographic camera maps the screen onto 2*orthographicSize world units of height around its
+        // position; a perspective one maps screen pixels to world units one to one.
+        public Vector3 ScreenToWorldPoint(Vector3 p)
+        {
+            if (!orthographic) return p;
+            float unitsPerPixel = 2f * orthographicSize / Screen.height;
+            Vector3 c = transform.position;
+            return new Vector3(c.x + (p.x - Screen.width / 2f) * unitsPerPixel, c.y + (p.y - Screen.height / 2f) * unitsPerPixel, p.z);
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 p)
+        {
+            if (!orthographic) return p;
+            float pixelsPerUnit = Screen.height / (2f * orthographicSize);
+            Vector3 c = transform.position;
+            return new Vector3((p.x - c.x) * pixelsPerUnit + Screen.width / 2f, (p.y - c.y) * pixelsPerUnit + Screen.height / 2f, p.z - c.z);
+        }
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+        public int sortingOrder;
+        public Material material;
+
+        public Bounds bounds { get { return new Bounds(transform.position, Vector3.Scale(LocalSize, transform.localScale)); } }
+
+        internal virtual Vector3 LocalSize { get { return Vector3.zero; } }
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite;
+        public Color color = Color.white;
+
+        internal override Vector3 LocalSize { get { return sprite != null ? sprite.bounds.size : Vector3.zero; } }
+    }
+
+    // Reads file:// URLs and plain paths from disk at once; network URLs fail with an error.
+    public class WWW : IDisposable
+    {
+        public WWW(string url)
+        {
+            this.url = url;
+            string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? url.Substring(7) : url;
+            if (url.Contains("://") && !url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+            {
+                error = "Cannot connect to destination host (no network in the headless player)";
+            }
+            else if (!File.Exists(path))
+            {
+                error = "Couldn't open file " + path;
+            }
+            else
+            {
+                bytes = File.ReadAllBytes(path);
+            }
+        }
+
+        public string url { get; }
+        public bool isDone { get { return true; } }
+        public float progress { get { return 1f; } }
+        public string error { get; }
+        public byte[] bytes { get; } = new byte[0];
+        public string text { get { return Decode(bytes); } }
+
+        public void Dispose() { }
+
+        internal static string Decode(byte[] data)
+        {
+            using (var reader = new StreamReader(new MemoryStream(data), Encoding.UTF8, true)) return reader.ReadToEnd();
+        }
+    }
+}

@@ -1,0 +1,269 @@
+// Stand-in of the Unity engine (headless): Selectable and the controls the player presses or types into.
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class Selectable : UIBehaviour
+    {
+        [SerializeField]
+        private bool m_Interactable = true;
+
+        public bool interactable
+        {
+            get { return m_Interactable; }
+            set { m_Interactable = value; }
+        }
+
+        // A CanvasGroup above the control that is not interactable disables it, up to a group that ignores its parents.
+        public virtual bool IsInteractable()
+        {
+            if (!m_Interactable)
+            {
+                return false;
+            }
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                CanvasGroup group = UIUtil.Find<CanvasGroup>(t.gameObject);
+                if (group != null && group.enabled)
+                {
+                    if (!group.interactable)
+                    {
+                        return false;
+                    }
+                    if (group.ignoreParentGroups)
+                    {
+                        break;
+                    }
+                }
+            }
+            return true;
+        }
+
+        // What a left click may press: the control is active and interactable.
+        protected bool CanPress(PointerEventData eventData)
+        {
+            return eventData.button == PointerEventData.InputButton.Left && IsActive() && IsInteractable();
+        }
+    }
+
+    public class Button : Selectable, IPointerClickHandler
+    {
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
+        private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+
+        public ButtonClickedEvent onClick
+        {
+            get { return m_OnClick; }
+            set { m_OnClick = value; }
+        }
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (CanPress(eventData))
+            {
+                m_OnClick.Invoke();
+            }
+        }
+    }
+
+    public class Toggle : Selectable, IPointerClickHandler
+    {
+        public class ToggleEvent : UnityEvent<bool>
+        {
+        }
+
+        public ToggleEvent onValueChanged = new ToggleEvent();
+
+        [SerializeField]
+        private bool m_IsOn;
+
+        private ToggleGroup m_Group;
+
+        public ToggleGroup group
+        {
+            get { return m_Group; }
+            set
+            {
+                if (m_Group != null)
+                {
+                    m_Group.UnregisterToggle(this);
+                }
+                m_Group = value;
+                if (m_Group != null)
+                {
+                    m_Group.RegisterToggle(this);
+                    if (m_IsOn && IsActive())
+                    {
+                        m_Group.NotifyToggleOn(this);
+                    }
+                }
+            }
+        }
+
+        public bool isOn
+        {
+            get { return m_IsOn; }
+            set
+            {
+                if (m_IsOn == value)
+                {
+                    return;
+                }
+                m_IsOn = value;
+                // In a group, turning one on turns the others off; the last one on stays on unless the group allows none.
+                if (m_Group != null && m_Group.IsActive() && IsActive())
+                {
+                    if (m_IsOn || (!m_Group.AnyTogglesOn() && !m_Group.allowSwitchOff))
+                    {
+                        m_IsOn = true;
+                        m_Group.NotifyToggleOn(this);
+                    }
+                }
+                onValueChanged.Invoke(m_IsOn);
+            }
+        }
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (CanPress(eventData))
+            {
+                isOn = !isOn;
+            }
+        }
+
+        protected override void OnDestroy()
+        {
+            group = null;
+            base.OnDestroy();
+        }
+    }
+
+    public class ToggleGroup : UIBehaviour
+    {
+        [SerializeField]
+        private bool m_AllowSwitchOff;
+
+        private readonly List<Toggle> m_Toggles = new List<Toggle>();
+
+        public bool allowSwitchOff
+        {
+            get { return m_AllowSwitchOff; }
+            set { m_AllowSwitchOff = value; }
+        }
+
+        public void RegisterToggle(Toggle toggle)
+        {
+            if (!m_Toggles.Contains(toggle))
+            {
+                m_Toggles.Add(toggle);
+            }
+        }
+
+        public void UnregisterToggle(Toggle toggle)
+        {
+            m_Toggles.Remove(toggle);
+        }
+
+        public void NotifyToggleOn(Toggle toggle)
+        {
+            foreach (Toggle other in m_Toggles.ToArray())
+            {
+                if (other != toggle)
+                {
+                    other.isOn = false;
+                }
+            }
+        }
+
+        public bool AnyTogglesOn()
+        {
+            return m_Toggles.Exists(t => t.isOn);
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        public class OnChangeEvent : UnityEvent<string>
+        {
+        }
+
+        public class SubmitEvent : UnityEvent<string>
+        {
+        }
+
+        [SerializeField]
+        private string m_Text = string.Empty;
+
+        private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
+        private SubmitEvent m_OnEndEdit = new SubmitEvent();
+
+        public OnChangeEvent onValueChanged
+        {
+            get { return m_OnValueChanged; }
+            set { m_OnValueChanged = value; }
+        }
+
+        public SubmitEvent onEndEdit
+        {
+            get { return m_OnEndEdit; }
+            set { m_OnEndEdit = value; }
+        }
+
+        public string text
+        {
+            get { return m_Text; }
+            set
+            {
+                value = value ?? string.Empty;
+                if (m_Text == value)
+                {
+                    return;
+                }
+                m_Text = value;
+                m_OnValueChanged.Invoke(m_Text);
+            }
+        }
+    }
+
+    public class Slider : Selectable
+    {
+        public class SliderEvent : UnityEvent<float>
+        {
+        }
+
+        [SerializeField]
+        private float m_MinValue = 0f;
+        [SerializeField]
+        private float m_MaxValue = 1f;
+        [SerializeField]
+        private float m_Value;
+
+        private SliderEvent m_OnValueChanged = new SliderEvent();
+
+        public SliderEvent onValueChanged
+        {
+            get { return m_OnValueChanged; }
+            set { m_OnValueChanged = value; }
+        }
+
+        public virtual float value
+        {
+            get { return m_Value; }
+            set
+            {
+                float newValue = Mathf.Clamp(value, m_MinValue, m_MaxValue);
+                if (m_Value == newValue)
+                {
+                    return;
+                }
+                m_Value = newValue;
+                m_OnValueChanged.Invoke(newValue);
+            }
+        }
+    }
+}

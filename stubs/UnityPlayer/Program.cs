@@ -1,0 +1,294 @@
+// Stand-in of the Unity player (headless): boots the game and plays the commands typed on standard input.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class Host
+{
+    private const int FramesPerCommand = 5;
+
+    // Creates the boot object, whose Awake starts the game, and runs frames until the first screen is up.
+    public static void Boot()
+    {
+        new GameObject("ClientMain").AddComponent<ClientMain>();
+        Frames(FramesPerCommand);
+    }
+
+    public static void Frames(int count)
+    {
+        for (int i = 0; i < count && !Engine.IsQuitting; i++)
+        {
+            Engine.RunFrame();
+        }
+    }
+
+    public static void Wait(float seconds)
+    {
+        Engine.RunFor(seconds);
+    }
+
+    // One line for each shown control of every active object: its path, its kind and its value.
+    public static string Show()
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (GameObject go in ActiveObjects())
+        {
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                string value = Describe(c);
+                if (value != null)
+                {
+                    sb.Append(PathOf(go)).Append(" [").Append(c.GetType().Name).Append("] ").Append(value).Append('\n');
+                }
+            }
+        }
+        return sb.ToString();
+    }
+
+    private static string Describe(Component c)
+    {
+        if (!(c is Behaviour b) || !b.enabled)
+        {
+            return null;
+        }
+        string state = c is Selectable s && !s.IsInteractable() ? " not interactable" : "";
+        switch (c)
+        {
+            case Text t: return Quote(t.text);
+            case InputField f: return Quote(f.text) + state;
+            case Toggle t: return (t.isOn ? "on" : "off") + state;
+            case Slider slider: return slider.value.ToString("0.###", CultureInfo.InvariantCulture) + state;
+            case Button _: return state.Length == 0 ? "interactable" : state.TrimStart();
+            default: return null;
+        }
+    }
+
+    private static string Quote(string text)
+    {
+        return "\"" + text.Replace("\r", "").Replace("\n", "\\n") + "\"";
+    }
+
+    // Clicks as the player would: pointer enter, down, up and click to the UI handlers at or above the object;
+    // without any, a world object's OnMouseDown, OnMouseUp and OnMouseUpAsButton.
+    public static bool Click(string path)
+    {
+        GameObject go = FindPath(path);
+        if (go == null)
+        {
+            return false;
+        }
+        GameObject clickHandler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
+        if (clickHandler == null && ExecuteEvents.GetEventHandler<IPointerDownHandler>(go) == null
+            && ExecuteEvents.GetEventHandler<IPointerUpHandler>(go) == null)
+        {
+            return ClickWorldObject(go, path);
+        }
+        Vector3 at = go.transform.position;
+        PointerEventData data = new PointerEventData(EventSystem.current) { position = new Vector2(at.x, at.y), clickCount = 1 };
+        data.pressPosition = data.position;
+        data.pointerEnter = go;
+        for (Transform t = go.transform; t != null; t = t.parent)
+        {
+            ExecuteEvents.Execute(t.gameObject, data, ExecuteEvents.pointerEnterHandler);
+        }
+        data.pointerPress = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler) ?? clickHandler;
+        ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
+        if (clickHandler != null && data.pointerPress == clickHandler)
+        {
+            ExecuteEvents.Execute(clickHandler, data, ExecuteEvents.pointerClickHandler);
+            Selectable control = clickHandler.GetComponents<Selectable>().FirstOrDefault(s => s is IPointerClickHandler);
+            if (control != null && !control.IsInteractable())
+            {
+                Console.WriteLine("error: " + path + " is not interactable");
+                return false;
+            }
+        }
+        return true;
+    }
+
+    private static bool ClickWorldObject(GameObject go, string path)
+    {
+        bool found = false;
+        foreach (string name in new[] { "OnMouseDown", "OnMouseUp", "OnMouseUpAsButton" })
+        {
+            foreach (MonoBehaviour m in go.GetComponents<MonoBehaviour>().Where(m => m.isActiveAndEnabled))
+            {
+                MethodInfo method = FindMethod(m.GetType(), name);
+                if (method == null)
+                {
+                    continue;
+                }
+                found = true;
+                try
+                {
+                    method.Invoke(m, null);
+                }
+                catch (TargetInvocationException e)
+                {
+                    Debug.LogException(e.InnerException);
+                }
+            }
+        }
+        if (!found)
+        {
+            Console.WriteLine("error: nothing to click at " + path);
+        }
+        return found;
+    }
+
+    private static MethodInfo FindMethod(System.Type type, string name)
+    {
+        for (; type != null && type != typeof(MonoBehaviour); type = type.BaseType)
+        {
+            MethodInfo method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, System.Type.EmptyTypes, null);
+            if (method != null)
+            {
+                return method;
+            }
+        }
+        return null;
+    }
+
+    // Sets an input field's text as typing does, then ends the edit.
+    public static bool Type(string path, string text)
+    {
+        GameObject go = FindPath(path);
+        if (go == null)
+        {
+            return false;
+        }
+        InputField field = go.GetComponents<InputField>().FirstOrDefault();
+        if (field == null || !field.IsActive() || !field.IsInteractable())
+        {
+            Console.WriteLine("error: no interactable input field at " + path);
+            return false;
+        }
+        field.text = text;
+        field.onEndEdit.Invoke(field.text);
+        return true;
+    }
+
+    // The active object whose path, or a tail of it by whole names, is path; a full path wins over tails. Null, with an
+    // error line, when none or several match.
+    public static GameObject FindPath(string path)
+    {
+        string[] wanted = path.Trim('/').Split('/');
+        List<GameObject> matches = new List<GameObject>();
+        List<GameObject> exact = new List<GameObject>();
+        foreach (GameObject go in ActiveObjects())
+        {
+            string[] names = PathOf(go).Split('/');
+            if (names.Length >= wanted.Length && names.Skip(names.Length - wanted.Length).SequenceEqual(wanted))
+            {
+                matches.Add(go);
+                if (names.Length == wanted.Length)
+                {
+                    exact.Add(go);
+                }
+            }
+        }
+        if (exact.Count == 1 || matches.Count == 1)
+        {
+            return exact.Count == 1 ? exact[0] : matches[0];
+        }
+        Console.WriteLine(matches.Count == 0 ? "error: no active object at " + path
+            : "error: " + path + " names " + matches.Count + " objects: " + string.Join(", ", matches.Take(5).Select(PathOf)));
+        return null;
+    }
+
+    public static string PathOf(GameObject go)
+    {
+        string path = go.name;
+        for (Transform t = go.transform.parent; t != null; t = t.parent)
+        {
+            path = t.name + "/" + path;
+        }
+        return path;
+    }
+
+    // The active objects depth first, in the order they are drawn.
+    private static IEnumerable<GameObject> ActiveObjects()
+    {
+        Stack<Transform> stack = new Stack<Transform>(Engine.RootObjects.Select(go => go.transform).Reverse());
+        while (stack.Count > 0)
+        {
+            Transform t = stack.Pop();
+            if (!t.gameObject.activeInHierarchy)
+            {
+                continue;
+            }
+            yield return t.gameObject;
+            for (int i = t.childCount - 1; i >= 0; i--)
+            {
+                stack.Push(t.GetChild(i));
+            }
+        }
+    }
+}
+
+public static class Program
+{
+    public static int Main()
+    {
+        Console.OutputEncoding = new UTF8Encoding(false);
+        Console.InputEncoding = new UTF8Encoding(false);
+        Host.Boot();
+        string line;
+        while (!Engine.IsQuitting && (line = Console.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length > 0)
+            {
+                Console.WriteLine("> " + line);
+                Run(line);
+                Host.Frames(5);
+            }
+        }
+        if (!Engine.IsQuitting)
+        {
+            Application.Quit();
+            Engine.RunFrame();
+        }
+        return 0;
+    }
+
+    // One command: show, click PATH, type PATH TEXT, wait SECONDS or quit. A PATH with spaces is written in quotes.
+    private static void Run(string line)
+    {
+        string[] parts = line.Split(new[] { ' ' }, 2);
+        string rest = parts.Length > 1 ? parts[1].Trim() : "";
+        string path = rest.StartsWith("\"") && rest.IndexOf('"', 1) > 0 ? rest.Substring(0, rest.IndexOf('"', 1) + 1) : rest.Split(' ')[0];
+        float seconds;
+        if (parts[0] == "show")
+        {
+            Console.Write(Host.Show());
+        }
+        else if (parts[0] == "click")
+        {
+            Host.Click(rest.Trim('"'));
+        }
+        else if (parts[0] == "type")
+        {
+            Host.Type(path.Trim('"'), rest.Substring(path.Length).Trim());
+        }
+        else if (parts[0] == "wait" && float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+        {
+            Host.Wait(seconds);
+        }
+        else if (parts[0] == "quit")
+        {
+            Application.Quit();
+            Engine.RunFrame();
+        }
+        else
+        {
+            Console.WriteLine("error: unknown command (show, click PATH, type PATH TEXT, wait SECONDS, quit): " + line);
+        }
+    }
+}
