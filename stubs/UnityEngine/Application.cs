@@ -8,7 +8,6 @@ namespace UnityEngine
 {
     public static class Application
     {
-        public static string dataPath { get { return Path.Combine(AppContext.BaseDirectory, "Assets"); } }
         public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "Assets/StreamingAssets"); } }
 
         // UNITY_PERSISTENT_DATA_PATH if set, else a fixed folder under the user's home.
@@ -43,13 +42,8 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Write("", message); }
-        public static void Log(object message, Object context) { Write("", message); }
-        public static void LogFormat(string format, params object[] args) { Write("", string.Format(format, args)); }
         public static void LogWarning(object message) { Write("Warning: ", message); }
-        public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
-        public static void LogWarningFormat(string format, params object[] args) { Write("Warning: ", string.Format(format, args)); }
         public static void LogError(object message) { Write("Error: ", message); }
-        public static void LogError(object message, Object context) { Write("Error: ", message); }
         public static void LogErrorFormat(string format, params object[] args) { Write("Error: ", string.Format(format, args)); }
         public static void LogException(Exception exception) { Write("Exception: ", exception); }
 
@@ -93,19 +87,12 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { Set(key, (long)value); }
-        public static void SetFloat(string key, float value) { Set(key, (double)value); }
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
 
         public static int GetInt(string key, int defaultValue = 0) { return Prefs.TryGetValue(key, out object v) && v is long l ? (int)l : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { return Prefs.TryGetValue(key, out object v) && v is double d ? (float)d : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return Prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 
         public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-
-        public static void DeleteKey(string key)
-        {
-            if (Prefs.Remove(key)) Save();
-        }
 
         public static void DeleteAll()
         {
@@ -113,7 +100,7 @@ namespace UnityEngine
             Save();
         }
 
-        public static void Save()
+        private static void Save()
         {
             File.WriteAllText(FilePath, JsonConvert.SerializeObject(Prefs, Formatting.Indented));
         }

@@ -6,30 +6,10 @@ using System.Text;
 
 namespace UnityEngine
 {
-    // A blank sprite: 100x100 pixels at 100 pixels per unit.
+    // A blank sprite: one unit square (100x100 pixels at 100 pixels per unit).
     public class Sprite : Object
     {
-        public Rect rect { get { return new Rect(0f, 0f, 100f, 100f); } }
         public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(1f, 1f, 0f)); } }
-    }
-
-    public class Texture : Object
-    {
-        public int width { get; set; }
-        public int height { get; set; }
-    }
-
-    public class Texture2D : Texture
-    {
-    }
-
-    public class Material : Object
-    {
-        public Color color { get; set; } = Color.white;
-    }
-
-    public class Font : Object
-    {
     }
 
     public class AudioClip : Object
@@ -54,10 +34,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public float pitch = 1f;
         public bool loop;
-        public bool mute;
-        public bool playOnAwake = true;
         [NonSerialized] private bool playing;
         [NonSerialized] private float startedAt;
 
@@ -70,16 +47,12 @@ namespace UnityEngine
         }
 
         public void Stop() { playing = false; }
-        public void Pause() { playing = false; }
-        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f) { }
     }
 
     public class Camera : Behaviour
     {
         public bool orthographic;
         public float orthographicSize = 5f;
-        public float fieldOfView = 60f;
-        public Color backgroundColor = Color.black;
         private float m_Aspect = -1f;
 
         public float aspect
@@ -129,10 +102,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
-        public int sortingOrder;
-        public Material material;
-
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.Scale(LocalSize, transform.localScale)); } }
 
         internal virtual Vector3 LocalSize { get { return Vector3.zero; } }
@@ -147,11 +116,10 @@ namespace UnityEngine
     }
 
     // Reads file:// URLs and plain paths from disk at once; network URLs fail with an error.
-    public class WWW : IDisposable
+    public class WWW
     {
         public WWW(string url)
         {
-            this.url = url;
             string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? url.Substring(7) : url;
             if (url.Contains("://") && !url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
             {
@@ -167,14 +135,10 @@ namespace UnityEngine
             }
         }
 
-        public string url { get; }
         public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
         public string error { get; }
         public byte[] bytes { get; } = new byte[0];
         public string text { get { return Decode(bytes); } }
-
-        public void Dispose() { }
 
         internal static string Decode(byte[] data)
         {

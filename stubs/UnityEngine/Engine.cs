@@ -11,12 +11,9 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static double m_Time, m_Unscaled;
+        internal static double m_Time;
         public static float time { get { return (float)m_Time; } }
-        public static float unscaledTime { get { return (float)m_Unscaled; } }
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
-        public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
         public static float realtimeSinceStartup { get { return (float)Engine.clock.Elapsed.TotalSeconds; } }
     }
@@ -49,10 +46,7 @@ namespace UnityEngine
         {
             long frameStart = clock.ElapsedTicks;
             int fps = Application.targetFrameRate;
-            float dt = 1f / (fps > 0 ? fps : 60);
-            Time.unscaledDeltaTime = dt;
-            Time.deltaTime = dt * Time.timeScale;
-            Time.m_Unscaled += dt;
+            Time.deltaTime = 1f / (fps > 0 ? fps : 60);
             Time.m_Time += Time.deltaTime;
             Time.frameCount++;
 
@@ -65,16 +59,15 @@ namespace UnityEngine
                     mb.startQueued = false;
                     if (mb.destroyed || mb.started || !mb.enableCalled) continue;
                     mb.started = true;
-                    if (Call(mb, "Start") is IEnumerator routine) StartCoroutine(mb, routine, null);
+                    if (Call(mb, "Start") is IEnumerator routine) StartCoroutine(mb, routine);
                 }
             }
             CallAll("Update");
             foreach (InvokeEntry entry in invokes.ToArray())
             {
-                if (entry.owner.destroyed) invokes.Remove(entry);
-                if (entry.owner.destroyed || Time.m_Time < entry.time || !invokes.Contains(entry)) continue;
-                if (entry.repeat > 0f) entry.time += entry.repeat;
-                else invokes.Remove(entry);
+                if (!entry.owner.destroyed && Time.m_Time < entry.time) continue;
+                invokes.Remove(entry);
+                if (entry.owner.destroyed) continue;
                 MethodInfo m = FindMessage(entry.owner.GetType(), entry.method, null);
                 if (m == null) Debug.LogError("Trying to Invoke method: " + entry.owner.GetType().Name + "." + entry.method + " couldn't be called.");
                 else Invoke(entry.owner, m, null);
@@ -110,14 +103,11 @@ namespace UnityEngine
             }
         }
 
-        // Runs frames until that much game time has passed (unscaled time while the time scale is 0).
+        // Runs frames until that much game time has passed.
         public static void RunFor(float seconds)
         {
-            double end = Time.m_Time + seconds, uend = Time.m_Unscaled + seconds;
-            while (!IsQuitting && (Time.timeScale > 0f ? Time.m_Time < end - 1e-6 : Time.m_Unscaled < uend - 1e-6))
-            {
-                RunFrame();
-            }
+            double end = Time.m_Time + seconds;
+            while (!IsQuitting && Time.m_Time < end - 1e-6) RunFrame();
         }
 
         // Destroys every object (DontDestroyOnLoad ones too) and clears scene, time, input, prefab cache
@@ -136,9 +126,8 @@ namespace UnityEngine
             Resources.ClearCache();
             PlayerPrefs.Unload();
             Input.Reset();
-            Time.m_Time = Time.m_Unscaled = 0;
-            Time.deltaTime = Time.unscaledDeltaTime = 0f;
-            Time.timeScale = 1f;
+            Time.m_Time = 0;
+            Time.deltaTime = 0f;
             Time.frameCount = 0;
             Application.targetFrameRate = 60;
             IsQuitting = false;
@@ -343,15 +332,14 @@ namespace UnityEngine
             internal MonoBehaviour owner;
             internal string method;
             internal double time;
-            internal float repeat;
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
+        internal static void AddInvoke(MonoBehaviour owner, string method, float time)
         {
-            invokes.Add(new InvokeEntry { owner = owner, method = method, time = Time.m_Time + time, repeat = repeat });
+            invokes.Add(new InvokeEntry { owner = owner, method = method, time = Time.m_Time + time });
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) return null;
             if (!owner.gameObject.inScene || !owner.gameObject.activeInHierarchy)
@@ -359,7 +347,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = owner, root = routine, methodName = methodName };
+            var c = new Coroutine { owner = owner, root = routine };
             c.stack.Push(routine);
             coroutines.Add(c);
             Step(c);
@@ -408,6 +396,10 @@ namespace UnityEngine
                 if (c.stack.Count == 0)
                 {
                     c.done = true;
+                    foreach (Coroutine waiting in coroutines.ToArray())
+                    {
+                        if (waiting.wait == c && !waiting.done) Step(waiting);
+                    }
                     return;
                 }
                 IEnumerator top = c.stack.Peek();

@@ -17,8 +17,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, false)
         {
             EnterScene(true);
@@ -146,7 +144,6 @@ namespace UnityEngine
             return c == null ? default(T) : (T)c;
         }
 
-        public Component[] GetComponents(Type type) { return Collect(type, false, false, false).ToArray(); }
         public T[] GetComponents<T>() { return Cast<T>(Collect(typeof(T), false, false, false)); }
 
         public Component GetComponentInChildren(Type type, bool includeInactive = false)
@@ -162,12 +159,6 @@ namespace UnityEngine
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return Cast<T>(Collect(typeof(T), true, false, includeInactive)); }
-
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
-        {
-            result.Clear();
-            result.AddRange(GetComponentsInChildren<T>(includeInactive));
-        }
 
         public Component GetComponentInParent(Type type, bool includeInactive = false)
         {
@@ -231,22 +222,6 @@ namespace UnityEngine
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
             }
-        }
-
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool any = Broadcast(this, methodName, value);
-            if (!any && options == SendMessageOptions.RequireReceiver && activeInHierarchy)
-            {
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-            }
-        }
-
-        private static bool Broadcast(GameObject go, string methodName, object value)
-        {
-            bool any = go.Deliver(methodName, value);
-            foreach (Transform child in go.transform.children.ToArray()) any |= Broadcast(child.gameObject, methodName, value);
-            return any;
         }
 
         private bool Deliver(string methodName, object value)

@@ -40,11 +40,6 @@ namespace UnityEngine
             return JsonConvert.DeserializeObject(json, type, settings);
         }
 
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            JsonConvert.PopulateObject(json, objectToOverwrite, settings);
-        }
-
         private sealed class UnityContractResolver : DefaultContractResolver
         {
             protected override List<MemberInfo> GetSerializableMembers(Type objectType)
@@ -105,9 +100,11 @@ namespace UnityEngine
     // Unity's serialization rules, shared by JsonUtility and Instantiate.
     internal static class Serialization
     {
+        internal static bool NotSerialized(FieldInfo f) { return f.IsDefined(typeof(NonSerializedAttribute), false); }
+
         internal static bool IsSerializedField(FieldInfo f)
         {
-            if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsNotSerialized) return false;
+            if (f.IsStatic || f.IsInitOnly || f.IsLiteral || Serialization.NotSerialized(f)) return false;
             if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) return false;
             return IsSerializableType(f.FieldType, true);
         }

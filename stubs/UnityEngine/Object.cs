@@ -7,8 +7,6 @@ using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSave = 52, HideAndDontSave = 61 }
-
     public class Object
     {
         private static int nextId;
@@ -16,7 +14,6 @@ namespace UnityEngine
         internal static int NewId() { return ++nextId; }
         internal bool destroyed;
         private string m_Name;
-        public HideFlags hideFlags;
 
         public string name
         {
@@ -26,8 +23,6 @@ namespace UnityEngine
 
         internal virtual string GetName() { return m_Name ?? ""; }
         internal virtual void SetName(string value) { m_Name = value; }
-
-        public int GetInstanceID() { return instanceId; }
 
         public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
 
@@ -79,14 +74,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent, false); }
 
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Instantiate((Object)original, parent, worldPositionStays);
-        }
-
-        public static Object Instantiate(Object original) { return Instantiate(original, null, true); }
-
-        public static Object Instantiate(Object original, Transform parent, bool worldPositionStays)
+        private static Object Instantiate(Object original, Transform parent, bool worldPositionStays)
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
@@ -172,7 +160,7 @@ namespace UnityEngine
                 bool engine = t.Assembly == engineAssembly;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized) continue;
+                    if (Serialization.NotSerialized(f)) continue;
                     if (!engine && !Serialization.IsSerializedField(f)) continue;
                     f.SetValue(dst, CopyValue(f.GetValue(src), map, 0));
                 }

@@ -5,14 +5,18 @@
 //   Root : ClientLogic.SomeGui{title=@Panel/Title, speed=3}, AudioSource{loop=true}
 //     Panel
 //       Title [inactive] : Text{text="Hello, world"}
-// One object a line: its name (no ':'), then "[inactive]" if it starts inactive, then optionally ':' and
+// One object a line: its name (no ':'), then "[inactive]" if it starts inactive and "[placeholder]" if it is
+// finished like a placeholder (an inspector field of its components that the file leaves empty gets the object
+// of the field's name below it, not inside another such object, or else a new child; Transform.Find and
+// GetComponent make missing parts), then optionally ':' and
 // its components separated by commas. The first line is the root (named after the file, as in Unity); a line indented deeper (spaces) than
 // an earlier one is a child of the nearest such line above it. A component is a type name (full or
 // simple, looked up across loaded assemblies), optionally with {field=value, ...} setting fields or
 // settable properties (public or not). A value is a "quoted string" (\" and \\ escapes), or bare text:
 // a number, true/false, an enum name, null, or @path = another object of this prefab by its path from
 // the root (@ alone is the root): a GameObject field gets the object, a Transform field its transform,
-// another component field the object's component of that type.
+// another component field the object's component of that type. A list or array field takes [value, ...];
+// field.inner sets a field of the object that a field holds (prefabSource.prefabName=...).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -26,7 +30,7 @@ namespace UnityEngine
     public static class Resources
     {
         private static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
-        private static readonly Type[] blankTypes = { typeof(Sprite), typeof(Texture), typeof(Texture2D), typeof(AudioClip), typeof(Material), typeof(Font) };
+        private static readonly Type[] blankTypes = { typeof(Sprite), typeof(AudioClip) };
         private static readonly string[] textExtensions = { ".txt", ".json", ".bytes", ".csv" };
 
         private static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Assets", "Resources"); } }
@@ -151,19 +155,19 @@ namespace UnityEngine
             return null;
         }
 
-        private static void Fill(Component c, int depth, List<Type> chain)
+        internal static void Fill(Component c, int depth, List<Type> chain)
         {
             if (depth >= MaxDepth) return;
             for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || f.IsDefined(typeof(HideInInspector), false)) continue;
+                    if (f.IsInitOnly || Serialization.NotSerialized(f) || f.IsDefined(typeof(HideInInspector), false)) continue;
                     if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
                     Type ft = f.FieldType;
                     if (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract)) continue;
                     if ((f.GetValue(c) as Object) || chain.Exists(a => ft.IsAssignableFrom(a))) continue;
-                    GameObject child = c.gameObject.CreateChild(f.Name);
+                    GameObject child = Named(c.transform, f.Name) ?? c.gameObject.CreateChild(f.Name);
                     if (ft == typeof(GameObject))
                     {
                         f.SetValue(c, child);
@@ -174,7 +178,7 @@ namespace UnityEngine
                     }
                     else
                     {
-                        Component added = child.AddComponent(ft);
+                        Component added = child.GetComponent(ft) ?? child.AddComponent(ft);
                         f.SetValue(c, added);
                         chain.Add(ft);
                         Fill(added, depth + 1, chain);
@@ -182,6 +186,16 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        private static GameObject Named(Transform t, string name)
+        {
+            foreach (Transform child in t.children)
+            {
+                GameObject found = child.name == name ? child.gameObject : child.gameObject.isPlaceholder ? null : Named(child, name);
+                if (found != null) return found;
+            }
+            return null;
         }
     }
 
@@ -204,10 +218,13 @@ namespace UnityEngine
 
                 int colon = body.IndexOf(':');
                 string head = (colon < 0 ? body : body.Substring(0, colon)).Trim();
+                bool placeholder = head.EndsWith("[placeholder]");
+                if (placeholder) head = head.Substring(0, head.Length - "[placeholder]".Length).Trim();
                 bool inactive = head.EndsWith("[inactive]");
                 if (inactive) head = head.Substring(0, head.Length - "[inactive]".Length).Trim();
                 GameObject go = new GameObject(root == null ? assetName : head, false);
                 go.m_ActiveSelf = !inactive;
+                go.isPlaceholder = placeholder;
                 if (root == null) root = go;
                 else stack[stack.Count - 1].Value.transform.AttachChild(go.transform);
                 stack.Add(new KeyValuePair<int, GameObject>(indent, go));
@@ -232,6 +249,10 @@ namespace UnityEngine
             }
             if (root == null) throw Error(file, 0, "no object");
             foreach (var p in pending) Assign(root, p.Item1, p.Item2, p.Item3, file, p.Item4);
+            foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>(true))
+            {
+                if (mb.gameObject.isPlaceholder) Placeholder.Fill(mb, 0, new List<Type> { mb.GetType() });
+            }
             return root;
         }
 
@@ -254,8 +275,8 @@ namespace UnityEngine
                     continue;
                 }
                 if (ch == '"') quoted = !quoted;
-                else if (!quoted && ch == '{') depth++;
-                else if (!quoted && ch == '}') depth--;
+                else if (!quoted && (ch == '{' || ch == '[')) depth++;
+                else if (!quoted && (ch == '}' || ch == ']')) depth--;
                 else if (!quoted && depth == 0 && ch == sep)
                 {
                     yield return sb.ToString();
@@ -267,8 +288,16 @@ namespace UnityEngine
             if (sb.ToString().Trim().Length > 0) yield return sb.ToString();
         }
 
-        private static void Assign(GameObject root, Component c, string member, string text, string file, int line)
+        private static void Assign(GameObject root, object c, string member, string text, string file, int line)
         {
+            int dot = member.IndexOf('.');
+            if (dot > 0)
+            {
+                FieldInfo holder = c.GetType().GetField(member.Substring(0, dot), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                object inner = holder?.GetValue(c) ?? throw Error(file, line, c.GetType().Name + " has no object in " + member.Substring(0, dot));
+                Assign(root, inner, member.Substring(dot + 1), text, file, line);
+                return;
+            }
             FieldInfo f = null;
             PropertyInfo p = null;
             for (Type t = c.GetType(); t != null && f == null && p == null; t = t.BaseType)
@@ -289,6 +318,18 @@ namespace UnityEngine
         {
             if (text.StartsWith("\"")) return text.Substring(1, text.Length - 2).Replace("\\\"", "\"").Replace("\\\\", "\\");
             if (text == "null") return null;
+            if (text.StartsWith("["))
+            {
+                Type element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
+                List<object> items = SplitTop(text.Substring(1, text.Length - 2), ',').Select(v => Convert(root, element, v.Trim())).ToList();
+                System.Collections.IList list = type.IsArray ? Array.CreateInstance(element, items.Count) : (System.Collections.IList)Activator.CreateInstance(type);
+                for (int i = 0; i < items.Count; i++)
+                {
+                    if (type.IsArray) list[i] = items[i];
+                    else list.Add(items[i]);
+                }
+                return list;
+            }
             if (text.StartsWith("@"))
             {
                 string path = text.Substring(1).Trim('/');

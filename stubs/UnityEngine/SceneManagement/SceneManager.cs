@@ -1,6 +1,6 @@
 // Stand-in of the Unity engine (headless): scenes without scene files. LoadScene takes effect at the end
-// of the current frame, as in Unity: the roots not kept with DontDestroyOnLoad are destroyed, the
-// scene becomes active and sceneLoaded is raised.
+// of the current frame, as in Unity: the roots not kept with DontDestroyOnLoad are destroyed and
+// sceneLoaded is raised.
 using System;
 using UnityEngine.Events;
 
@@ -11,34 +11,25 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
-        public bool isLoaded { get { return name != null; } }
-        public bool IsValid() { return name != null; }
     }
 
     public static class SceneManager
     {
-        private static Scene active = new Scene { name = "", buildIndex = 0 };
-        private static Scene? pending;
+        private static string pending;
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
-        public static Scene GetActiveScene() { return active; }
-
-        public static void LoadScene(string sceneName) { pending = new Scene { name = sceneName, buildIndex = -1 }; }
-
-        public static void LoadScene(int sceneBuildIndex) { pending = new Scene { name = "Scene" + sceneBuildIndex, buildIndex = sceneBuildIndex }; }
+        public static void LoadScene(string sceneName) { pending = sceneName; }
 
         internal static void ProcessPendingLoad()
         {
             if (pending == null) return;
-            Scene scene = pending.Value;
+            Scene scene = new Scene { name = pending };
             pending = null;
             foreach (GameObject go in Engine.RootObjects)
             {
                 if (!go.dontDestroyOnLoad) Engine.DestroyNow(go);
             }
-            active = scene;
             try
             {
                 sceneLoaded?.Invoke(scene, LoadSceneMode.Single);
@@ -49,10 +40,6 @@ namespace UnityEngine.SceneManagement
             }
         }
 
-        internal static void Reset()
-        {
-            active = new Scene { name = "", buildIndex = 0 };
-            pending = null;
-        }
+        internal static void Reset() { pending = null; }
     }
 }

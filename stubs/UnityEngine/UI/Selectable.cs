@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Selectable : UIBehaviour
+    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler
     {
         [SerializeField]
         private bool m_Interactable = true;
@@ -45,6 +45,15 @@ namespace UnityEngine.UI
         protected bool CanPress(PointerEventData eventData)
         {
             return eventData.button == PointerEventData.InputButton.Left && IsActive() && IsInteractable();
+        }
+
+        // As in Unity, a control takes the press from the handlers above it; its pressed look is not drawn here.
+        public virtual void OnPointerDown(PointerEventData eventData)
+        {
+        }
+
+        public virtual void OnPointerUp(PointerEventData eventData)
+        {
         }
     }
 
