@@ -593,7 +593,7 @@ namespace ClientLogic
 
         private void OnEquipChangeEquipUpdated()
         {
-            RefreshInfo(false);
+            RefreshInfo(true);
         }
 
         private void SetTextContent(Text target, string content)

@@ -116,8 +116,7 @@ namespace ClientLogic
                 return;
             if (mySelectPanel.activeInHierarchy )
                 return;
-            List<Common.RoleTemplate> allRoleTemplates = GetRoleTemplateBySort();
-            int totalCount = allRoleTemplates.Count;
+            int totalCount = CalcBackupRoles().Count;
             int rows = (totalCount - 1) / perColCount + 1;
 
             if (loopVerticalScrollRect == null)
@@ -424,9 +423,12 @@ namespace ClientLogic
         {
             List<Role> list = new List<Role>();
             List<Role> templates = Global.MainMeManager.MainPlayer.myBackupRoles;
+            List<Common.RoleTemplate> selected = GetRoleTemplateBySort();
 
             foreach (Role role in templates)
             {
+                if (!selected.Contains(role.RoleTemplate))
+                    continue;
                 Common.TeamType teamType = role.TeamType;
                 if (roleActiveType == RoleActiveType.Main)
                 {

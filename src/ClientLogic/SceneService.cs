@@ -33,7 +33,32 @@ namespace ClientLogic
         public void ShowCombatScene()
         {
             SwitchScene("Combat");
+            SceneManager.sceneLoaded += OnCombatSceneLoaded;
+        }
+
+        // 战斗场景的物体在场景载入之后建：地图（CombatField/CellGrid）、血条、背景按钮、摄像机，再打开战斗界面和支援界面
+        private void OnCombatSceneLoaded(Scene scene, LoadSceneMode mode)
+        {
+            SceneManager.sceneLoaded -= OnCombatSceneLoaded;
+            GameObject combatField = new GameObject("CombatField");
+            GameObject gridGo = new GameObject("CellGrid");
+            gridGo.tag = "Combat";
+            gridGo.transform.SetParent(combatField.transform, false);
+            CellGrid cellGrid = gridGo.AddComponent<CellGrid>();
+            cellGrid.hexagonalHexGridGenerator = gridGo.AddComponent<HexagonalHexGridGenerator>();
+            gridGo.AddComponent<CustomUnitGenerator>();
+            gridGo.AddComponent<AudioSource>();
+
+            HUDGui hudGui = new GameObject("HUDGui").AddComponent<HUDGui>();
+            hudGui.CellGrid = cellGrid;
+            hudGui.HUDTemplate = Resources.Load<GameObject>("HudTemplate");
+            Object.Instantiate(Resources.Load<GameObject>("StageControllGui")).name = "StageControllGui";
+            GameObject camera = new GameObject("Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+
             GuiManager.Instance.Open(CombatGui.GuiName);
+            GuiManager.Instance.Open(SkillGui.GuiName);
         }
 
         private void SwitchScene(string sceneName)

@@ -155,8 +155,22 @@ namespace UnityEngine
             return null;
         }
 
+        // As Unity's serializer leaves no serialized list or array null, an unset one is empty.
+        internal static void EmptyLists(Component c)
+        {
+            for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.GetValue(c) != null || !Serialization.IsSerializedField(f) || Serialization.ElementType(f.FieldType) == f.FieldType) continue;
+                    f.SetValue(c, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
+                }
+            }
+        }
+
         internal static void Fill(Component c, int depth, List<Type> chain)
         {
+            EmptyLists(c);
             if (depth >= MaxDepth) return;
             for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
             {
@@ -251,6 +265,7 @@ namespace UnityEngine
             foreach (var p in pending) Assign(root, p.Item1, p.Item2, p.Item3, file, p.Item4);
             foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>(true))
             {
+                Placeholder.EmptyLists(mb);
                 if (mb.gameObject.isPlaceholder) Placeholder.Fill(mb, 0, new List<Type> { mb.GetType() });
             }
             return root;

@@ -20,6 +20,8 @@ namespace Game.Tests
             Directory.CreateDirectory(DataPath);
             Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", DataPath);
             Global.MeManager1 = new MeManager();
+            // As in a new process, no ship made by an earlier run is handed out again.
+            ClientLogic.CombatInfoManager.getInstance().myRoleInfo.Clear();
             Host.Boot();
         }
 
