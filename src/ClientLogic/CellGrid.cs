@@ -424,7 +424,7 @@ namespace ClientLogic
         public void StartGame()
         {
             Common.Player player = Global.MainMeManager.Player;
-            if (player.MyRoomType != RoomType.Tutorial)
+            if (player.MyRoomType != RoomType.Tutorial && player.MyRoomType != RoomType.Chapter)
             {
                 player.InCombat = true;
             }
@@ -694,6 +694,7 @@ namespace ClientLogic
                 Units.Add(unit);
                 UnitsChange = true;
                 AllUnits.Add(unit);
+                Singleton<CombatInfoManager>.getInstance().RefreshGameRole();
                 unit.UnitClicked += OnUnitClicked;
                 unit.UnitDestroyed += OnUnitDestroyed;
                 unit.UnitRetreated += OnUnitRetreated;

@@ -2,10 +2,11 @@
  * Chapter selection screen. SetChapterContent builds the list of unlocked main/sub chapters and
  * sets the new-chapter and new-tutorial markers. RefreshInfo then sizes a looping vertical scroll
  * list in which each recycled row holds three ChapterItem cells. RefreshInfo also writes the
- * unlocked count and the resource totals, and it pushes chapter data into rows whose indices
- * changed. It reschedules itself every 0.1 seconds while the screen stays active, so rows recycled
- * by scrolling get filled. The buttons close this screen and open the main, instance or tutorial
- * screen, and the last two also set the player's combat UI type.
+ * unlocked count and the resource totals, and it pushes chapter data into every row when called
+ * from SetChapterContent, else into rows whose indices changed. It reschedules itself every 0.1
+ * seconds while the screen stays active, so rows recycled by scrolling get filled. The buttons
+ * close this screen and open the main, instance or tutorial screen, and the last two also set the
+ * player's combat UI type.
  */
 using System;
 using System.Collections.Generic;
@@ -85,7 +86,7 @@ namespace ClientLogic
             GameObjectD.MySetActive(myNewChapterGo, player.HasNewChapter);
             GameObjectD.MySetActive(myNewTutorialGo, player.GetSignTutorial().Count > 0);
 
-            RefreshInfo();
+            RefreshInfo(true);
         }
 
         private void OnDisable()

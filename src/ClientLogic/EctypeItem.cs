@@ -142,6 +142,7 @@ namespace ClientLogic
 				{
 					//设置 room type
 					player.MyRoomType = RoomType.Ectype;
+					player.myTeamType = TeamType.Main;
 					// Nothing below changes unless the player confirms. The reset time is stamped
 					// with the server time read on click, so the next click compares against that
 					// date.

@@ -7,7 +7,8 @@
  *   - then one line per row y = 0, 1, ..., with one token per column x = 0, 1, ..., separated by
  *     spaces or commas. A token is the cell's GroundType number (1 deep water, 2 shallow water,
  *     5 sand, 6 land), followed by 'p' for a start cell of the player's side (camp 0) or 'e' for one
- *     of the enemy's (camp 1); '.' leaves no cell there.
+ *     of the enemy's (camp 1); '.' leaves no cell there. On a chapter map, "@<event id>" after the
+ *     number (before any 'p'/'e') puts that chapter event on the cell, as in "1@1002".
  * Start cells are listed per camp in reading order. Every cell costs 1 movement point to enter.
  */
 using System;
@@ -21,6 +22,7 @@ namespace ClientLogic
     {
         public string MapName;
         public Dictionary<int, List<Cell>> StartCells = new Dictionary<int, List<Cell>>();
+        public Dictionary<int, Cell> EventCells = new Dictionary<int, Cell>();
 
         public List<Cell> GenerateGrid()
         {
@@ -54,13 +56,17 @@ namespace ClientLogic
                     BattleHexagon hex = obj.GetComponent<BattleHexagon>();
                     hex.OffsetCoord = new Vector2(x, y);
                     hex.HexGridType = layout;
-                    hex.GroundType = (GroundType)int.Parse(tokens[x].TrimEnd('p', 'e'));
+                    hex.GroundType = (GroundType)int.Parse(tokens[x].TrimEnd('p', 'e').Split('@')[0]);
                     hex.MovementCost = 1;
                     hex.IsTaken = false;
                     hex.parentContainer = cellGrid;
                     if (tokens[x].EndsWith("p") || tokens[x].EndsWith("e"))
                     {
                         StartCells[tokens[x].EndsWith("p") ? 0 : 1].Add(hex);
+                    }
+                    if (tokens[x].Contains("@"))
+                    {
+                        EventCells[int.Parse(tokens[x].TrimEnd('p', 'e').Split('@')[1])] = hex;
                     }
                     cells.Add(hex);
                 }

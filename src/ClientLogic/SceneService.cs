@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -27,7 +28,58 @@ namespace ClientLogic
         public void ShowChapterScene()
         {
             SwitchScene("Chapter");
+            SceneManager.sceneLoaded += OnChapterSceneLoaded;
             GuiManager.Instance.Open(ChapterGui.GuiName);
+        }
+
+        // 章节地图在场景载入之后建：格子来自章节房间名的地图文件（MapName），开局时再放上事件和两支舰队；拖动地图的摄像机
+        private void OnChapterSceneLoaded(Scene scene, LoadSceneMode mode)
+        {
+            SceneManager.sceneLoaded -= OnChapterSceneLoaded;
+            Common.Player player = Global.MainMeManager.MainPlayer;
+            GameObject gridGo = new GameObject("CellGrid");
+            CellGrid cellGrid = gridGo.AddComponent<CellGrid>();
+            cellGrid.hexagonalHexGridGenerator = gridGo.AddComponent<HexagonalHexGridGenerator>();
+            cellGrid.hexagonalHexGridGenerator.MapName = Common.RoomD.Instance.GetRoomTemplate(player.MainChapter, player.SubChapter, Common.RoomType.Chapter).Name;
+            cellGrid.GameStarted += (sender, e) => PlaceChapterNodes(cellGrid, player);
+            GameObject camera = new GameObject("Main Camera");
+            camera.tag = "MainCamera";
+            gridGo.AddComponent<MapMove>().eyeCamera = camera.AddComponent<Camera>();
+        }
+
+        // 每个事件站在地图文件标出的格子上；舰队停在各自的事件上（0 或不在本图的事件：基地）
+        private void PlaceChapterNodes(CellGrid cellGrid, Common.Player player)
+        {
+            Dictionary<int, EventNode> nodes = new Dictionary<int, EventNode>();
+            foreach (KeyValuePair<int, Cell> pair in cellGrid.hexagonalHexGridGenerator.EventCells)
+            {
+                EventNode node = new GameObject("Event" + pair.Key).AddComponent<EventNode>();
+                node.transform.SetParent(cellGrid.transform, false);
+                node.transform.position = pair.Value.transform.position;
+                node.myEventId = pair.Key;
+                node.myCell = pair.Value;
+                nodes[pair.Key] = node;
+                if (Common.EventD.Instance.GetEventTemplate(pair.Key).MyType == Common.EventType.EventHome)
+                {
+                    player.eventNodeHome = node;
+                    player.MyHomeEventId = pair.Key;
+                }
+            }
+            EventNode at;
+            player.MyShipsNode = PlaceShips("MyShipsNode", nodes.TryGetValue(player.MyEventId, out at) ? at : player.eventNodeHome);
+            player.MyShipsEscortNode = PlaceShips("MyShipsEscortNode", nodes.TryGetValue(player.MyEscortEventId, out at) ? at : player.eventNodeHome);
+            player.MyMainToHomeCost = player.CalcMoveCount(player.MyShipsNode, player.eventNodeHome);
+            player.MyEscortToHomeCost = player.CalcMoveCount(player.MyShipsEscortNode, player.eventNodeHome);
+        }
+
+        private MyShipsNode PlaceShips(string name, EventNode node)
+        {
+            MyShipsNode ships = new GameObject(name).AddComponent<MyShipsNode>();
+            ships.transform.SetParent(node.transform.parent, false);
+            ships.transform.position = node.transform.position;
+            ships.myEventId = node.myEventId;
+            ships.myCell = node.myCell;
+            return ships;
         }
 
         public void ShowCombatScene()

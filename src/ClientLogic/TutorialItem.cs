@@ -91,6 +91,7 @@ namespace ClientLogic {
             string showMsg = string.Format("是否进入{0}?", battleStage.Chapter);
             MessageBoxS.ShowMsg(showMsg, () => {
                 player.MyRoomType = RoomType.Tutorial;
+                player.myTeamType = TeamType.Main;
                 player.MyTutorialId = TutorialId;
                 player.MyTutorialLimit++;
                 player.MyTutorialEctypeTime = now.Ticks;

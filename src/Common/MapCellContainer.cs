@@ -39,7 +39,8 @@ namespace Common
 
         /// <summary>
         /// The centre and every cell reachable from it through cells whose ground suits moveType,
-        /// the MovementCost of the cells entered adding up to at most movePoint.
+        /// the MovementCost of the cells entered adding up to at most movePoint, and the cells of
+        /// other ground at their edge, which Unit.GetGraphEdges then makes costly to leave.
         /// </summary>
         public List<Cell> GetCircleRangeCells(Cell center, int movePoint, MoveType moveType)
         {
@@ -54,12 +55,15 @@ namespace Common
                 {
                     int nextCost = cost[current] + next.MovementCost;
                     int known;
-                    if (nextCost > movePoint || !CanEnter(next, moveType) || (cost.TryGetValue(next, out known) && known <= nextCost))
+                    if (nextCost > movePoint || (cost.TryGetValue(next, out known) && known <= nextCost))
                     {
                         continue;
                     }
                     cost[next] = nextCost;
-                    frontier.Enqueue(next, nextCost);
+                    if (CanEnter(next, moveType))
+                    {
+                        frontier.Enqueue(next, nextCost);
+                    }
                 }
             }
             return new List<Cell>(cost.Keys);

@@ -184,7 +184,7 @@ public static class Host
         foreach (GameObject go in ActiveObjects())
         {
             string[] names = PathOf(go).Split('/');
-            if (names.Length >= wanted.Length && names.Skip(names.Length - wanted.Length).SequenceEqual(wanted))
+            if (names.Length >= wanted.Length && names.Skip(names.Length - wanted.Length).Zip(wanted, SegmentMatches).All(m => m))
             {
                 matches.Add(go);
                 if (names.Length == wanted.Length)
@@ -204,12 +204,28 @@ public static class Host
 
     public static string PathOf(GameObject go)
     {
-        string path = go.name;
+        string path = Segment(go.transform);
         for (Transform t = go.transform.parent; t != null; t = t.parent)
         {
-            path = t.name + "/" + path;
+            path = Segment(t) + "/" + path;
         }
         return path;
+    }
+
+    // A name that active siblings share carries its place among them, "Row#0", "Row#1", so that each can be named.
+    private static string Segment(Transform t)
+    {
+        List<Transform> siblings = t.parent == null ? Engine.RootObjects.Select(go => go.transform).ToList()
+            : Enumerable.Range(0, t.parent.childCount).Select(t.parent.GetChild).ToList();
+        List<Transform> same = siblings.Where(s => s.name == t.name && s.gameObject.activeSelf).ToList();
+        return same.Count > 1 ? t.name + "#" + same.IndexOf(t) : t.name;
+    }
+
+    // A wanted name without a place matches every sibling of that name.
+    private static bool SegmentMatches(string segment, string wanted)
+    {
+        int mark = segment.LastIndexOf('#');
+        return segment == wanted || (!wanted.Contains('#') && mark >= 0 && segment.Substring(0, mark) == wanted);
     }
 
     // The active objects depth first, in the order they are drawn.

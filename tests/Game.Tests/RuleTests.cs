@@ -117,7 +117,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PathRunsFromDestinationBackWithoutOriginAndGoesAroundLand()
+        public void PathIsCheapestWaterRouteFromDestinationBackWithoutOrigin()
         {
             Dictionary<(int, int), BattleHexagon> grid = new Dictionary<(int, int), BattleHexagon>();
             for (int col = 0; col < 4; col++)
@@ -136,9 +136,12 @@ namespace Game.Tests
 
             Assert.Equal(new Cell[] { grid[(2, 0)], grid[(1, 0)] }, new Player().FindPath(cells, grid[(0, 0)], grid[(2, 0)]));
 
-            grid[(1, 0)].GroundType = GroundType.Land;
+            grid[(1, 0)].MovementCost = 4;
             Assert.Equal(new Cell[] { grid[(2, 0)], grid[(2, 1)], grid[(1, 1)], grid[(0, 1)] },
                 new Player().FindPath(cells, grid[(0, 0)], grid[(2, 0)]));
+
+            grid[(1, 1)].GroundType = GroundType.Land;
+            Assert.Equal(new Cell[] { grid[(2, 0)], grid[(1, 0)] }, new Player().FindPath(cells, grid[(0, 0)], grid[(2, 0)]));
 
             grid[(2, 0)].IsTaken = true;
             Assert.Empty(new Player().FindPath(cells, grid[(0, 0)], grid[(2, 0)]));
