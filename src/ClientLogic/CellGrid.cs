@@ -473,6 +473,7 @@ namespace ClientLogic
             {
                 commander.Stop();
             }
+            GameStage = new GameStageGameOver(this);
 
             Common.Player mainPlayer = Global.MainMeManager.MainPlayer;
 
@@ -641,6 +642,10 @@ namespace ClientLogic
 
             // 回合开始时触发的战斗逻辑
             EventDispatcher.OnRoundBegin(roundNum, CurrentPlayerNumber);
+            if (GameStage is GameStageGameOver)
+            {
+                return;
+            }
             //为了每次第2回合开始操作引导
 
             if (CurrentPlayerNumber == 0)

@@ -115,6 +115,12 @@ namespace Game.Tests
             Assert.Contains("EndInfoText [Text] \"胜利！\"", screen);
             Assert.True(grid.WinTheGame);
             Assert.False(Global.MainMeManager.MainPlayer.InCombat);
+            Assert.Equal(10, grid.RoundNum);
+            GameRun.Click("EndButton");
+            Engine.Paced = true;
+            Host.Wait(1);
+            Engine.Paced = false;
+            Assert.Equal(10, grid.RoundNum);
         }
 
         private class Probe : CombatEventListener
