@@ -38,8 +38,7 @@ namespace ClientLogic
                     }
                     costSoFar[edge.Key] = cost;
                     cameFrom[edge.Key] = current;
-                    IGraphNode next = edge.Key;
-                    frontier.Enqueue(edge.Key, cost + next.GetDistance(destinationNode));
+                    frontier.Enqueue(edge.Key, cost + edge.Key.GetDistance(destinationNode));
                 }
             }
 

@@ -12,8 +12,7 @@ namespace ClientLogic
         private static readonly EquipExtraClass[] RangeClasses = { EquipExtraClass.NONE, EquipExtraClass.RANGEGUN, EquipExtraClass.RANGEFISH, EquipExtraClass.RANGEAIR };
         private static readonly EquipExtraClass[] DamageClasses = { EquipExtraClass.NONE, EquipExtraClass.DAMAGEGUN, EquipExtraClass.DAMAGEFISH, EquipExtraClass.DAMAGEAIR };
         private const int AirBonusType = 3;
-        // 增程装备的弹耗：航空+30%，火炮/鱼雷每格射程+50%
-        private const int RangeAirCostRate = 30;
+        // 火炮/鱼雷增程装备每格射程弹耗+50%；航空增程不加弹耗，加的是航空输出（Role.BonusCarrier）
         private const int RangeCostRate = 50;
         // 装甲破坏，同Unit撞击时加的buff
         private const int ArmorBreakBuffId = 100;
@@ -60,7 +59,7 @@ namespace ClientLogic
         public int GetEquipMentAmmoCost()
         {
             int rate = OwnerExtra(DamageClasses, t => t.ExtraValue)
-                + OwnerExtra(RangeClasses, t => Equip.BonusType == AirBonusType ? RangeAirCostRate : t.ExtraValue * RangeCostRate);
+                + OwnerExtra(RangeClasses, t => Equip.BonusType == AirBonusType ? 0 : t.ExtraValue * RangeCostRate);
             return Equip.Cost * EquipNum * (100 + rate) / 100;
         }
 

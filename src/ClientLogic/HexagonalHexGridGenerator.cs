@@ -54,9 +54,10 @@ namespace ClientLogic
                     GameObject obj = Instantiate(prefab, transform);
                     obj.name = "Hex_" + x + "_" + y;
                     BattleHexagon hex = obj.GetComponent<BattleHexagon>();
+                    string[] parts = tokens[x].TrimEnd('p', 'e').Split('@');
                     hex.OffsetCoord = new Vector2(x, y);
                     hex.HexGridType = layout;
-                    hex.GroundType = (GroundType)int.Parse(tokens[x].TrimEnd('p', 'e').Split('@')[0]);
+                    hex.GroundType = (GroundType)int.Parse(parts[0]);
                     hex.MovementCost = 1;
                     hex.IsTaken = false;
                     hex.parentContainer = cellGrid;
@@ -64,9 +65,9 @@ namespace ClientLogic
                     {
                         StartCells[tokens[x].EndsWith("p") ? 0 : 1].Add(hex);
                     }
-                    if (tokens[x].Contains("@"))
+                    if (parts.Length > 1)
                     {
-                        EventCells[int.Parse(tokens[x].TrimEnd('p', 'e').Split('@')[1])] = hex;
+                        EventCells[int.Parse(parts[1])] = hex;
                     }
                     cells.Add(hex);
                 }

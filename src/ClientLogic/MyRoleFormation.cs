@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-using EventE = Common.EventD.EventE;
 using Common;
 using System;
 

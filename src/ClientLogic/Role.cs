@@ -13,7 +13,7 @@ namespace ClientLogic
     {
         // Player按0..6检查装备槽，模板中没有的槽以类型0、数量0补齐
         private const int MaxEquipSlot = 7;
-        // 增程航空装备的航空输出加成
+        // 每件增程航空装备的航空输出加成（%）
         private const int RangeAirBonus = 30;
         // 防空率上限，与GameStageCastSkill中空袭命中至少保留10%一致
         private const float MaxAARate = 90f;
@@ -201,7 +201,7 @@ namespace ClientLogic
         public int BonusFish { get { return Fish + Extra(EquipExtraClass.FISH, false); } }
         public int BonusCarrier
         {
-            get { return Carrier + Extra(EquipExtraClass.CARRIER, false) + EquipSum(t => t.ExtraClass == EquipExtraClass.RANGEAIR ? RangeAirBonus : 0, false); }
+            get { return Carrier + Extra(EquipExtraClass.CARRIER, false) + EquipSum(t => t.ExtraClass == EquipExtraClass.RANGEAIR ? RangeAirBonus : 0, true); }
         }
 
         public int Intercept { get { return EquipSum(t => t.Intercept, false); } }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using ClientLogic;
 
 namespace Common
 {
@@ -86,7 +87,7 @@ namespace Common
                 LogUtils.Error("奖励的类型中没有可选的id");
                 return 0;
             }
-            return random ? ids[UnityEngine.Random.Range(0, ids.Count)] : ids[0];
+            return random ? ids.PickRandom() : ids[0];
         }
     }
 }

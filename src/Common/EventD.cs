@@ -23,10 +23,6 @@ namespace Common
         public static EventD Instance = new EventD();
         private Dictionary<int, EventTemplate> myConfigs = new Dictionary<int, EventTemplate>();
 
-        public enum EventE
-        {
-        }
-
         public void Init()
         {
             JsonImportD.Instance.RegisterEnum(typeof(EventType));

@@ -10,7 +10,7 @@ namespace SG
     [DisallowMultipleComponent]
     public class ResourceManager : MonoBehaviour
     {
-        // 音效预制的路径，与 AudioManager 的 prefix 一致
+        // Where the sound prefabs are, as AudioManager's prefix says.
         private const string AudioPath = "Prefabs/Sound/";
 
         private static ResourceManager instance;

@@ -20,8 +20,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         private readonly byte[] m_Bytes;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text); }
         internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
 
         public byte[] bytes { get { return m_Bytes; } }
@@ -29,16 +27,15 @@ namespace UnityEngine
         public override string ToString() { return text; }
     }
 
-    // Keeps its state; a clip without looping stops when its length (0 for the blank clips) has passed.
+    // Keeps its state; a clip stops when its length (0 for the blank clips) has passed.
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool loop;
         [NonSerialized] private bool playing;
         [NonSerialized] private float startedAt;
 
-        public bool isPlaying { get { return playing && clip != null && (loop || Time.time < startedAt + clip.length); } }
+        public bool isPlaying { get { return playing && clip != null && Time.time < startedAt + clip.length; } }
 
         public void Play()
         {
@@ -53,30 +50,8 @@ namespace UnityEngine
     {
         public bool orthographic;
         public float orthographicSize = 5f;
-        private float m_Aspect = -1f;
 
-        public float aspect
-        {
-            get { return m_Aspect > 0f ? m_Aspect : (float)Screen.width / Screen.height; }
-            set { m_Aspect = value; }
-        }
-
-        // The first enabled, active camera tagged MainCamera.
-        public static Camera main
-        {
-            get
-            {
-                foreach (GameObject go in Engine.sceneObjects)
-                {
-                    if (go.destroyed || go.tag != "MainCamera" || !go.activeInHierarchy) continue;
-                    foreach (Component c in go.components)
-                    {
-                        if (c is Camera cam && cam.enabled) return cam;
-                    }
-                }
-                return null;
-            }
-        }
+        public float aspect { get { return (float)Screen.width / Screen.height; } }
 
         // The camera rendering at this moment; as in Unity, null outside rendering (always, here).
         public static Camera current { get { return null; } }

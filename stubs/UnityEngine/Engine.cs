@@ -94,7 +94,6 @@ namespace UnityEngine
             sceneObjects.RemoveAll(go => go.destroyed);
             behaviours.RemoveAll(mb => mb.destroyed);
             coroutines.RemoveAll(c => c.done);
-            Input.EndFrame();
 
             if (Paced && fps > 0)
             {
@@ -110,7 +109,7 @@ namespace UnityEngine
             while (!IsQuitting && Time.m_Time < end - 1e-6) RunFrame();
         }
 
-        // Destroys every object (DontDestroyOnLoad ones too) and clears scene, time, input, prefab cache
+        // Destroys every object (DontDestroyOnLoad ones too) and clears scene, time, prefab cache
         // and the quit flag, so that the game can be booted afresh in the same process.
         public static void Reset()
         {
@@ -125,7 +124,6 @@ namespace UnityEngine
             SceneManagement.SceneManager.Reset();
             Resources.ClearCache();
             PlayerPrefs.Unload();
-            Input.Reset();
             Time.m_Time = 0;
             Time.deltaTime = 0f;
             Time.frameCount = 0;
@@ -347,7 +345,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = owner, root = routine };
+            var c = new Coroutine { owner = owner };
             c.stack.Push(routine);
             coroutines.Add(c);
             Step(c);

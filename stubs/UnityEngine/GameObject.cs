@@ -15,7 +15,6 @@ namespace UnityEngine
         internal bool isPlaceholder;
         internal bool dontDestroyOnLoad;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject(string name) : this(name, false)
         {
@@ -89,8 +88,6 @@ namespace UnityEngine
             return go;
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type t)
@@ -103,10 +100,7 @@ namespace UnityEngine
             }
             foreach (RequireComponent rc in t.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                {
-                    if (req != null && !req.IsAbstract && Find(req) == null) AddComponent(req);
-                }
+                if (!rc.m_Type0.IsAbstract && Find(rc.m_Type0) == null) AddComponent(rc.m_Type0);
             }
             Component c = (Component)Activator.CreateInstance(t, true);
             c.m_GameObject = this;
@@ -119,7 +113,7 @@ namespace UnityEngine
             return c;
         }
 
-        private Component Find(Type t)
+        internal Component Find(Type t)
         {
             foreach (Component c in components)
             {
@@ -146,31 +140,11 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() { return Cast<T>(Collect(typeof(T), false, false, false)); }
 
-        public Component GetComponentInChildren(Type type, bool includeInactive = false)
-        {
-            var l = Collect(type, true, false, includeInactive);
-            return l.Count > 0 ? l[0] : null;
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            object c = GetComponentInChildren(typeof(T), includeInactive);
-            return c == null ? default(T) : (T)c;
-        }
+        public T GetComponentInChildren<T>(bool includeInactive = false) { return First<T>(Collect(typeof(T), true, false, includeInactive)); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return Cast<T>(Collect(typeof(T), true, false, includeInactive)); }
 
-        public Component GetComponentInParent(Type type, bool includeInactive = false)
-        {
-            var l = Collect(type, false, true, includeInactive);
-            return l.Count > 0 ? l[0] : null;
-        }
-
-        public T GetComponentInParent<T>(bool includeInactive = false)
-        {
-            object c = GetComponentInParent(typeof(T), includeInactive);
-            return c == null ? default(T) : (T)c;
-        }
+        public T GetComponentInParent<T>(bool includeInactive = false) { return First<T>(Collect(typeof(T), false, true, includeInactive)); }
 
         public T[] GetComponentsInParent<T>(bool includeInactive = false) { return Cast<T>(Collect(typeof(T), false, true, includeInactive)); }
 
@@ -205,16 +179,14 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children.ToArray()) CollectChildren(child.gameObject, type, includeInactive, result);
         }
 
+        private static T First<T>(List<Component> list) { return list.Count > 0 ? (T)(object)list[0] : default(T); }
+
         private static T[] Cast<T>(List<Component> list)
         {
             T[] a = new T[list.Count];
             for (int i = 0; i < a.Length; i++) a[i] = (T)(object)list[i];
             return a;
         }
-
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {

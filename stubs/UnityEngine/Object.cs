@@ -128,7 +128,6 @@ namespace UnityEngine
         {
             GameObject go = new GameObject(src.name, false);
             go.tag = src.tag;
-            go.layer = src.layer;
             go.m_ActiveSelf = src.m_ActiveSelf;
             go.isPlaceholder = src.isPlaceholder;
             map[src] = go;

@@ -2,7 +2,7 @@
 //
 // Prefab file format (<AppContext.BaseDirectory>/Assets/Resources/<path>.prefab), plain UTF-8 text:
 //   # a comment; blank lines are ignored
-//   Root : ClientLogic.SomeGui{title=@Panel/Title, speed=3}, AudioSource{loop=true}
+//   Root : ClientLogic.SomeGui{title=@Panel/Title, speed=3}, AudioSource{volume=0.5}
 //     Panel
 //       Title [inactive] : Text{text="Hello, world"}
 // One object a line: its name (no ':'), then "[inactive]" if it starts inactive and "[placeholder]" if it is
@@ -37,38 +37,29 @@ namespace UnityEngine
 
         internal static void ClearCache() { cache.Clear(); }
 
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
-
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-
-        public static Object Load(string path, Type systemTypeInstance)
+        public static T Load<T>(string path) where T : Object
         {
-            Type type = systemTypeInstance;
-            if (typeof(Component).IsAssignableFrom(type))
-            {
-                GameObject prefab = (GameObject)Load(path, typeof(GameObject));
-                return prefab.GetComponent(type);
-            }
+            Type type = typeof(T);
             string key = type.FullName + ":" + path;
-            if (cache.TryGetValue(key, out Object found) && found) return found;
+            if (cache.TryGetValue(key, out Object found) && found) return (T)found;
             Object asset = LoadUncached(path, type);
             if (asset != null) cache[key] = asset;
-            return asset;
+            return (T)asset;
         }
 
         private static Object LoadUncached(string path, Type type)
         {
             string name = path.Substring(path.LastIndexOf('/') + 1);
             string file = Path.Combine(Root, path);
-            if (type == typeof(TextAsset) || type == typeof(Object))
+            if (type == typeof(TextAsset))
             {
                 foreach (string ext in textExtensions)
                 {
                     if (File.Exists(file + ext)) return new TextAsset(File.ReadAllBytes(file + ext)) { name = name };
                 }
-                if (type == typeof(TextAsset)) return null;
+                return null;
             }
-            if (type == typeof(GameObject) || type == typeof(Object))
+            if (type == typeof(GameObject))
             {
                 return File.Exists(file + ".prefab") ? PrefabFile.Load(file + ".prefab", name) : Placeholder.Build(name);
             }
@@ -81,8 +72,10 @@ namespace UnityEngine
             return null;
         }
 
-        // Types by full and simple name across the loaded assemblies, rebuilt when assemblies are added.
+        // Types by full and simple name across the loaded assemblies, and the placeholder classes found by their
+        // GuiName, both dropped when assemblies are added.
         private static Dictionary<string, Type> typesByName;
+        internal static readonly Dictionary<string, Type> behavioursByGuiName = new Dictionary<string, Type>();
         private static int assemblyCount;
 
         internal static IEnumerable<Type> AllTypes()
@@ -109,6 +102,7 @@ namespace UnityEngine
             {
                 assemblyCount = count;
                 typesByName = new Dictionary<string, Type>();
+                behavioursByGuiName.Clear();
                 foreach (Type t in AllTypes())
                 {
                     if (t.IsAbstract || t.ContainsGenericParameters || !typeof(Component).IsAssignableFrom(t)) continue;
@@ -143,6 +137,7 @@ namespace UnityEngine
         {
             Type t = Resources.FindComponentType(name);
             if (t != null && typeof(MonoBehaviour).IsAssignableFrom(t)) return t;
+            if (Resources.behavioursByGuiName.TryGetValue(name, out t)) return t;
             foreach (Type c in Resources.AllTypes())
             {
                 if (c.IsAbstract || c.ContainsGenericParameters || !typeof(MonoBehaviour).IsAssignableFrom(c)) continue;
@@ -150,9 +145,14 @@ namespace UnityEngine
                 FieldInfo f = c.GetField("GuiName", flags);
                 PropertyInfo p = f == null ? c.GetProperty("GuiName", flags) : null;
                 object value = f != null ? f.GetValue(null) : p?.GetValue(null);
-                if (value as string == name) return c;
+                if (value as string == name)
+                {
+                    t = c;
+                    break;
+                }
             }
-            return null;
+            Resources.behavioursByGuiName[name] = t;
+            return t;
         }
 
         // As Unity's serializer leaves no serialized list or array null, an unset one is empty.

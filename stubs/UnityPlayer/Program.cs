@@ -11,7 +11,7 @@ using UnityEngine.UI;
 
 public static class Host
 {
-    private const int FramesPerCommand = 5;
+    internal const int FramesPerCommand = 5;
 
     // Creates the boot object, whose Awake starts the game, and runs frames until the first screen is up.
     public static void Boot()
@@ -37,14 +37,14 @@ public static class Host
     public static string Show()
     {
         StringBuilder sb = new StringBuilder();
-        foreach (GameObject go in ActiveObjects())
+        foreach (KeyValuePair<GameObject, string> entry in ActiveObjects())
         {
-            foreach (Component c in go.GetComponents<Component>())
+            foreach (Component c in entry.Key.GetComponents<Component>())
             {
                 string value = Describe(c);
                 if (value != null)
                 {
-                    sb.Append(PathOf(go)).Append(" [").Append(c.GetType().Name).Append("] ").Append(value).Append('\n');
+                    sb.Append(entry.Value).Append(" [").Append(c.GetType().Name).Append("] ").Append(value).Append('\n');
                 }
             }
         }
@@ -75,7 +75,7 @@ public static class Host
     }
 
     // Clicks as the player would: pointer enter, down, up and click to the UI handlers at or above the object;
-    // without any, a world object's OnMouseDown, OnMouseUp and OnMouseUpAsButton.
+    // without any, a world object's OnMouseDown.
     public static bool Click(string path)
     {
         GameObject go = FindPath(path);
@@ -90,16 +90,14 @@ public static class Host
             return ClickWorldObject(go, path);
         }
         Vector3 at = go.transform.position;
-        PointerEventData data = new PointerEventData(EventSystem.current) { position = new Vector2(at.x, at.y), clickCount = 1 };
-        data.pressPosition = data.position;
-        data.pointerEnter = go;
+        PointerEventData data = new PointerEventData(EventSystem.current) { position = new Vector2(at.x, at.y) };
         for (Transform t = go.transform; t != null; t = t.parent)
         {
             ExecuteEvents.Execute(t.gameObject, data, ExecuteEvents.pointerEnterHandler);
         }
-        data.pointerPress = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler) ?? clickHandler;
-        ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
-        if (clickHandler != null && data.pointerPress == clickHandler)
+        GameObject pressed = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler) ?? clickHandler;
+        ExecuteEvents.Execute(pressed, data, ExecuteEvents.pointerUpHandler);
+        if (clickHandler != null && pressed == clickHandler)
         {
             ExecuteEvents.Execute(clickHandler, data, ExecuteEvents.pointerClickHandler);
             Selectable control = clickHandler.GetComponents<Selectable>().FirstOrDefault(s => s is IPointerClickHandler);
@@ -115,24 +113,21 @@ public static class Host
     private static bool ClickWorldObject(GameObject go, string path)
     {
         bool found = false;
-        foreach (string name in new[] { "OnMouseDown", "OnMouseUp", "OnMouseUpAsButton" })
+        foreach (MonoBehaviour m in go.GetComponents<MonoBehaviour>().Where(m => m.isActiveAndEnabled))
         {
-            foreach (MonoBehaviour m in go.GetComponents<MonoBehaviour>().Where(m => m.isActiveAndEnabled))
+            MethodInfo method = FindMethod(m.GetType(), "OnMouseDown");
+            if (method == null)
             {
-                MethodInfo method = FindMethod(m.GetType(), name);
-                if (method == null)
-                {
-                    continue;
-                }
-                found = true;
-                try
-                {
-                    method.Invoke(m, null);
-                }
-                catch (TargetInvocationException e)
-                {
-                    Debug.LogException(e.InnerException);
-                }
+                continue;
+            }
+            found = true;
+            try
+            {
+                method.Invoke(m, null);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException);
             }
         }
         if (!found)
@@ -179,37 +174,27 @@ public static class Host
     public static GameObject FindPath(string path)
     {
         string[] wanted = path.Trim('/').Split('/');
-        List<GameObject> matches = new List<GameObject>();
+        List<KeyValuePair<GameObject, string>> matches = new List<KeyValuePair<GameObject, string>>();
         List<GameObject> exact = new List<GameObject>();
-        foreach (GameObject go in ActiveObjects())
+        foreach (KeyValuePair<GameObject, string> entry in ActiveObjects())
         {
-            string[] names = PathOf(go).Split('/');
+            string[] names = entry.Value.Split('/');
             if (names.Length >= wanted.Length && names.Skip(names.Length - wanted.Length).Zip(wanted, SegmentMatches).All(m => m))
             {
-                matches.Add(go);
+                matches.Add(entry);
                 if (names.Length == wanted.Length)
                 {
-                    exact.Add(go);
+                    exact.Add(entry.Key);
                 }
             }
         }
         if (exact.Count == 1 || matches.Count == 1)
         {
-            return exact.Count == 1 ? exact[0] : matches[0];
+            return exact.Count == 1 ? exact[0] : matches[0].Key;
         }
         Console.WriteLine(matches.Count == 0 ? "error: no active object at " + path
-            : "error: " + path + " names " + matches.Count + " objects: " + string.Join(", ", matches.Take(5).Select(PathOf)));
+            : "error: " + path + " names " + matches.Count + " objects: " + string.Join(", ", matches.Take(5).Select(m => m.Value)));
         return null;
-    }
-
-    public static string PathOf(GameObject go)
-    {
-        string path = Segment(go.transform);
-        for (Transform t = go.transform.parent; t != null; t = t.parent)
-        {
-            path = Segment(t) + "/" + path;
-        }
-        return path;
     }
 
     // A name that active siblings share carries its place among them, "Row#0", "Row#1", so that each can be named.
@@ -228,21 +213,25 @@ public static class Host
         return segment == wanted || (!wanted.Contains('#') && mark >= 0 && segment.Substring(0, mark) == wanted);
     }
 
-    // The active objects depth first, in the order they are drawn.
-    private static IEnumerable<GameObject> ActiveObjects()
+    // The active objects depth first, in the order they are drawn, each with its path: the names from its root down.
+    private static IEnumerable<KeyValuePair<GameObject, string>> ActiveObjects()
     {
-        Stack<Transform> stack = new Stack<Transform>(Engine.RootObjects.Select(go => go.transform).Reverse());
+        // Each transform waits with its parent's path.
+        Stack<KeyValuePair<Transform, string>> stack = new Stack<KeyValuePair<Transform, string>>(
+            Engine.RootObjects.Select(go => new KeyValuePair<Transform, string>(go.transform, null)).Reverse());
         while (stack.Count > 0)
         {
-            Transform t = stack.Pop();
+            KeyValuePair<Transform, string> top = stack.Pop();
+            Transform t = top.Key;
             if (!t.gameObject.activeInHierarchy)
             {
                 continue;
             }
-            yield return t.gameObject;
+            string path = top.Value == null ? Segment(t) : top.Value + "/" + Segment(t);
+            yield return new KeyValuePair<GameObject, string>(t.gameObject, path);
             for (int i = t.childCount - 1; i >= 0; i--)
             {
-                stack.Push(t.GetChild(i));
+                stack.Push(new KeyValuePair<Transform, string>(t.GetChild(i), path));
             }
         }
     }
@@ -263,14 +252,14 @@ public static class Program
             {
                 Console.WriteLine("> " + line);
                 Run(line);
-                Host.Frames(5);
+                Host.Frames(Host.FramesPerCommand);
             }
         }
         if (!Engine.IsQuitting)
         {
             Application.Quit();
-            Engine.RunFrame();
         }
+        Engine.RunFrame();
         return 0;
     }
 
@@ -300,7 +289,6 @@ public static class Program
         else if (parts[0] == "quit")
         {
             Application.Quit();
-            Engine.RunFrame();
         }
         else
         {

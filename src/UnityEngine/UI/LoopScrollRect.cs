@@ -18,7 +18,7 @@ namespace UnityEngine.UI
         public float threshold = 100;
         public RectTransform content;
 
-        // 设置后每个单元还会收到 ScrollCellContent(objectsToFill[idx])
+        // Once set, each cell also gets ScrollCellContent(objectsToFill[idx]).
         public object[] objectsToFill
         {
             set { dataSource = value == null ? (LoopScrollDataSource)LoopScrollSendIndexSource.Instance : new LoopScrollArraySource<object>(value); }
@@ -89,7 +89,8 @@ namespace UnityEngine.UI
             }
         }
 
-        // 没有视口：把 index 处的单元移到列表开头（它在已建单元之前时从它重建），speed 无动画可用
+        // Brings the cell at index to the start of the list, rebuilding from it when it is not among the
+        // cells made; with no viewport there is nothing to animate, so speed is not used.
         public void SrollToCell(int index, float speed)
         {
             if (index < 0 || index >= totalCount)
@@ -166,7 +167,7 @@ namespace UnityEngine.UI
             return item;
         }
 
-        // 单元总是收到自己的序号；数组数据源再送上内容
+        // A cell always gets its index; an array data source then sends its content too.
         private void ProvideData(Transform item, int idx)
         {
             if (dataSource != LoopScrollSendIndexSource.Instance)

@@ -36,37 +36,32 @@ namespace UnityEngine.EventSystems
             base.OnDestroy();
         }
 
-        // Every active, raycast-target graphic whose rect holds the position, the last drawn (topmost) first.
+        // Every active graphic whose rect holds the position, the last drawn (topmost) first.
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
             foreach (GameObject root in Engine.RootObjects)
             {
-                Collect(root.transform, eventData.position, true, raycastResults);
+                Collect(root.transform, eventData.position, raycastResults);
             }
             raycastResults.Reverse();
         }
 
-        private static void Collect(Transform t, Vector2 position, bool blocks, List<RaycastResult> results)
+        private static void Collect(Transform t, Vector2 position, List<RaycastResult> results)
         {
             if (!t.gameObject.activeSelf)
             {
                 return;
             }
-            CanvasGroup group = UIUtil.Find<CanvasGroup>(t.gameObject);
-            if (group != null && group.enabled)
-            {
-                blocks = group.blocksRaycasts && (blocks || group.ignoreParentGroups);
-            }
             Graphic graphic = UIUtil.Find<Graphic>(t.gameObject);
-            if (blocks && graphic != null && graphic.isActiveAndEnabled && graphic.raycastTarget
+            if (graphic != null && graphic.isActiveAndEnabled
                 && RectTransformUtility.RectangleContainsScreenPoint(graphic.rectTransform, position, null))
             {
                 results.Add(new RaycastResult { gameObject = t.gameObject });
             }
             for (int i = 0; i < t.childCount; i++)
             {
-                Collect(t.GetChild(i), position, blocks, results);
+                Collect(t.GetChild(i), position, results);
             }
         }
     }

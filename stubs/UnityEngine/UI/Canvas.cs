@@ -1,46 +1,21 @@
 // Stand-in of the Unity engine (headless): Canvas, CanvasGroup and RectTransformUtility; nothing is drawn, rects are plain math.
 using System.Collections.Generic;
-using UnityEngine.UI;
 
 namespace UnityEngine
 {
     public sealed class Canvas : Behaviour
     {
-        // Lays out every active layout group and size fitter now instead of at the next frame.
-        public static void ForceUpdateCanvases()
-        {
-            foreach (GameObject root in Engine.RootObjects)
-            {
-                LayoutRebuilder.ForceRebuildLayoutImmediate((RectTransform)root.transform);
-            }
-        }
     }
 
     public sealed class CanvasGroup : Behaviour
     {
         [SerializeField]
         private bool m_Interactable = true;
-        [SerializeField]
-        private bool m_BlocksRaycasts = true;
-        [SerializeField]
-        private bool m_IgnoreParentGroups;
 
         public bool interactable
         {
             get { return m_Interactable; }
             set { m_Interactable = value; }
-        }
-
-        public bool blocksRaycasts
-        {
-            get { return m_BlocksRaycasts; }
-            set { m_BlocksRaycasts = value; }
-        }
-
-        public bool ignoreParentGroups
-        {
-            get { return m_IgnoreParentGroups; }
-            set { m_IgnoreParentGroups = value; }
         }
     }
 
@@ -65,14 +40,7 @@ namespace UnityEngine.UI
         // Looks a component up without the placeholder rule of GetComponent, which would add a missing one.
         public static T Find<T>(GameObject go) where T : class
         {
-            foreach (Component c in go.GetComponents<Component>())
-            {
-                if (c is T found)
-                {
-                    return found;
-                }
-            }
-            return null;
+            return go.Find(typeof(T)) as T;
         }
 
         public static List<RectTransform> ActiveChildren(Transform parent)
@@ -81,8 +49,7 @@ namespace UnityEngine.UI
             for (int i = 0; i < parent.childCount; i++)
             {
                 Transform child = parent.GetChild(i);
-                LayoutElement element = Find<LayoutElement>(child.gameObject);
-                if (child.gameObject.activeSelf && (element == null || !element.ignoreLayout))
+                if (child.gameObject.activeSelf)
                 {
                     children.Add((RectTransform)child);
                 }

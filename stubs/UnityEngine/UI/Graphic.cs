@@ -8,19 +8,11 @@ namespace UnityEngine.UI
     {
         [SerializeField]
         private Color m_Color = Color.white;
-        [SerializeField]
-        private bool m_RaycastTarget = true;
 
         public virtual Color color
         {
             get { return m_Color; }
             set { m_Color = value; }
-        }
-
-        public bool raycastTarget
-        {
-            get { return m_RaycastTarget; }
-            set { m_RaycastTarget = value; }
         }
 
         public RectTransform rectTransform
@@ -40,12 +32,6 @@ namespace UnityEngine.UI
         {
             get { return m_Text; }
             set { m_Text = value ?? string.Empty; }
-        }
-
-        public int fontSize
-        {
-            get { return m_FontSize; }
-            set { m_FontSize = value; }
         }
 
         // A plain estimate: a wide (CJK) character takes the font size, any other half of it.

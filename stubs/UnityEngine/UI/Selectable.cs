@@ -16,7 +16,7 @@ namespace UnityEngine.UI
             set { m_Interactable = value; }
         }
 
-        // A CanvasGroup above the control that is not interactable disables it, up to a group that ignores its parents.
+        // A CanvasGroup above the control that is not interactable disables it.
         public virtual bool IsInteractable()
         {
             if (!m_Interactable)
@@ -26,25 +26,18 @@ namespace UnityEngine.UI
             for (Transform t = transform; t != null; t = t.parent)
             {
                 CanvasGroup group = UIUtil.Find<CanvasGroup>(t.gameObject);
-                if (group != null && group.enabled)
+                if (group != null && group.enabled && !group.interactable)
                 {
-                    if (!group.interactable)
-                    {
-                        return false;
-                    }
-                    if (group.ignoreParentGroups)
-                    {
-                        break;
-                    }
+                    return false;
                 }
             }
             return true;
         }
 
-        // What a left click may press: the control is active and interactable.
-        protected bool CanPress(PointerEventData eventData)
+        // What a click may press: the control is active and interactable.
+        protected bool CanPress()
         {
-            return eventData.button == PointerEventData.InputButton.Left && IsActive() && IsInteractable();
+            return IsActive() && IsInteractable();
         }
 
         // As in Unity, a control takes the press from the handlers above it; its pressed look is not drawn here.
@@ -73,7 +66,7 @@ namespace UnityEngine.UI
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (CanPress(eventData))
+            if (CanPress())
             {
                 m_OnClick.Invoke();
             }
@@ -124,10 +117,10 @@ namespace UnityEngine.UI
                     return;
                 }
                 m_IsOn = value;
-                // In a group, turning one on turns the others off; the last one on stays on unless the group allows none.
+                // In a group, turning one on turns the others off; the last one on stays on.
                 if (m_Group != null && m_Group.IsActive() && IsActive())
                 {
-                    if (m_IsOn || (!m_Group.AnyTogglesOn() && !m_Group.allowSwitchOff))
+                    if (m_IsOn || !m_Group.AnyTogglesOn())
                     {
                         m_IsOn = true;
                         m_Group.NotifyToggleOn(this);
@@ -139,7 +132,7 @@ namespace UnityEngine.UI
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (CanPress(eventData))
+            if (CanPress())
             {
                 isOn = !isOn;
             }
@@ -154,16 +147,7 @@ namespace UnityEngine.UI
 
     public class ToggleGroup : UIBehaviour
     {
-        [SerializeField]
-        private bool m_AllowSwitchOff;
-
         private readonly List<Toggle> m_Toggles = new List<Toggle>();
-
-        public bool allowSwitchOff
-        {
-            get { return m_AllowSwitchOff; }
-            set { m_AllowSwitchOff = value; }
-        }
 
         public void RegisterToggle(Toggle toggle)
         {
@@ -239,40 +223,16 @@ namespace UnityEngine.UI
         }
     }
 
+    // Its range is Unity's default, 0 to 1.
     public class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float>
-        {
-        }
-
-        [SerializeField]
-        private float m_MinValue = 0f;
-        [SerializeField]
-        private float m_MaxValue = 1f;
         [SerializeField]
         private float m_Value;
-
-        private SliderEvent m_OnValueChanged = new SliderEvent();
-
-        public SliderEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
-        }
 
         public virtual float value
         {
             get { return m_Value; }
-            set
-            {
-                float newValue = Mathf.Clamp(value, m_MinValue, m_MaxValue);
-                if (m_Value == newValue)
-                {
-                    return;
-                }
-                m_Value = newValue;
-                m_OnValueChanged.Invoke(newValue);
-            }
+            set { m_Value = Mathf.Clamp01(value); }
         }
     }
 }
