@@ -55,10 +55,12 @@ namespace ClientLogic
             if (this == player.MyShipsNode)
             {
                 player.MyEventId = myEventId;
+                player.MyMainToHomeCost = player.CalcMoveCount(this, player.eventNodeHome);
             }
             else
             {
                 player.MyEscortEventId = myEventId;
+                player.MyEscortToHomeCost = player.CalcMoveCount(this, player.eventNodeHome);
             }
             if (player.IsMoving() || player.IsCompletedEvent(myEventId))
             {

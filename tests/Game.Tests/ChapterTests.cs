@@ -138,6 +138,7 @@ namespace Game.Tests
             Assert.Equal("2265", Text("ChapterGui(Clone)/myOilText"));
             Assert.Contains(1004, Me.completedEvents);
             Assert.Equal(new[] { 1004, 1004 }, new[] { Me.MyEventId, Me.MyEscortEventId });
+            Assert.True(Me.MyMainToHomeCost > 0 && Me.MyEscortToHomeCost > 0);
             Assert.True(Me.CanMoveByUI());
         }
 
