@@ -46,6 +46,7 @@ namespace ClientLogic
             }
             for (int i = 0; i < roles.Count; i++)
             {
+                // Past the start cells a ship asks for the last one; FindCell gives the free cell nearest a taken one.
                 Vector2 coord = startCells[Mathf.Min(i, startCells.Count - 1)].OffsetCoord;
                 Cell cell = Cell.FindCell(cells, (int)coord.x, (int)coord.y);
                 if (cell == null)

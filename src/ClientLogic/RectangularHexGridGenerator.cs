@@ -1,19 +1,10 @@
 /*
- * A hex grid generator that needs no map file: Width by Height cells of deep water, laid out as
- * HexagonalHexGridGenerator lays out a map.
+ * A hex grid generator that ClientMain names only as a field's type; it lays out a map as
+ * HexagonalHexGridGenerator does.
  */
-using System.Linq;
-
 namespace ClientLogic
 {
     public class RectangularHexGridGenerator : HexagonalHexGridGenerator
     {
-        public int Width;
-        public int Height;
-
-        protected override string[] ReadMap(CellGrid cellGrid)
-        {
-            return Enumerable.Repeat(string.Join(" ", Enumerable.Repeat(((int)GroundType.DeepWater).ToString(), Width)), Height).ToArray();
-        }
     }
 }

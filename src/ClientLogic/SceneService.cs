@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 namespace ClientLogic
 {
     /// <summary>
-    /// 场景切换：载入场景，关掉上个场景的界面，打开新场景的第一个界面。
+    /// 场景切换：载入场景，释放上个场景的界面（再打开时重新建），打开新场景的第一个界面。
     /// 界面管理器、JobManager 和 EventSystem 在第一次切换时创建，跨场景保留。
     /// </summary>
     public class SceneService
@@ -119,7 +119,7 @@ namespace ClientLogic
             {
                 CreatePersistentObjects();
             }
-            GuiManager.Instance.CloseAll();
+            GuiManager.Instance.ReleaseAllGui();
             SceneManager.LoadScene(sceneName);
         }
 

@@ -122,10 +122,12 @@ namespace UnityEngine
             return null;
         }
 
+        // A placeholder makes a component it lacks, except a layout group: the lists read a missing one as "none".
         public Component GetComponent(Type type)
         {
             Component c = Find(type);
-            if (c == null && isPlaceholder && !type.IsAbstract && !type.IsInterface && typeof(Component).IsAssignableFrom(type))
+            if (c == null && isPlaceholder && !type.IsAbstract && !type.IsInterface && typeof(Component).IsAssignableFrom(type)
+                && !typeof(UI.LayoutGroup).IsAssignableFrom(type))
             {
                 c = AddComponent(type);
             }
@@ -237,8 +239,6 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 
         public static GameObject FindGameObjectWithTag(string tag)
         {

@@ -89,13 +89,8 @@ public static class Host
         {
             return ClickWorldObject(go, path);
         }
-        Vector3 at = go.transform.position;
-        PointerEventData data = new PointerEventData(EventSystem.current) { position = new Vector2(at.x, at.y) };
-        for (Transform t = go.transform; t != null; t = t.parent)
-        {
-            ExecuteEvents.Execute(t.gameObject, data, ExecuteEvents.pointerEnterHandler);
-        }
-        GameObject pressed = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler) ?? clickHandler;
+        PointerEventData data;
+        GameObject pressed = Press(go, out data) ?? clickHandler;
         ExecuteEvents.Execute(pressed, data, ExecuteEvents.pointerUpHandler);
         if (clickHandler != null && pressed == clickHandler)
         {
@@ -107,6 +102,34 @@ public static class Host
                 return false;
             }
         }
+        return true;
+    }
+
+    // Pointer enter, then down to the first handler at or above the object, which it returns.
+    private static GameObject Press(GameObject go, out PointerEventData data)
+    {
+        Vector3 at = go.transform.position;
+        data = new PointerEventData(EventSystem.current) { position = new Vector2(at.x, at.y) };
+        for (Transform t = go.transform; t != null; t = t.parent)
+        {
+            ExecuteEvents.Execute(t.gameObject, data, ExecuteEvents.pointerEnterHandler);
+        }
+        return ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler);
+    }
+
+    // A long press: pointer down, frames for that long, pointer up.
+    public static bool Hold(string path, float seconds)
+    {
+        GameObject go = FindPath(path);
+        PointerEventData data = null;
+        GameObject pressed = go == null ? null : Press(go, out data);
+        if (pressed == null)
+        {
+            Console.WriteLine("error: nothing to hold at " + path);
+            return false;
+        }
+        Wait(seconds);
+        ExecuteEvents.Execute(pressed, data, ExecuteEvents.pointerUpHandler);
         return true;
     }
 
@@ -263,7 +286,7 @@ public static class Program
         return 0;
     }
 
-    // One command: show, click PATH, type PATH TEXT, wait SECONDS or quit. A PATH with spaces is written in quotes.
+    // One command: show, click PATH, type PATH TEXT, hold PATH SECONDS, wait SECONDS or quit. A PATH with spaces is written in quotes.
     private static void Run(string line)
     {
         string[] parts = line.Split(new[] { ' ' }, 2);
@@ -282,6 +305,10 @@ public static class Program
         {
             Host.Type(path.Trim('"'), rest.Substring(path.Length).Trim());
         }
+        else if (parts[0] == "hold" && float.TryParse(rest.Substring(path.Length).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+        {
+            Host.Hold(path.Trim('"'), seconds);
+        }
         else if (parts[0] == "wait" && float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
         {
             Host.Wait(seconds);
@@ -292,7 +319,7 @@ public static class Program
         }
         else
         {
-            Console.WriteLine("error: unknown command (show, click PATH, type PATH TEXT, wait SECONDS, quit): " + line);
+            Console.WriteLine("error: unknown command (show, click PATH, type PATH TEXT, hold PATH SECONDS, wait SECONDS, quit): " + line);
         }
     }
 }

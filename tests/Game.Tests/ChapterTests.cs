@@ -228,6 +228,7 @@ namespace Game.Tests
             Singleton<CombatInfoManager>.getInstance().CurCombat.EndGame(true);
             Confirm("EndButton");
             Assert.True(Opened(ChapterFinish.GuiName));
+            Assert.Contains("问卷", Text("ChapterFinish(Clone)/myWenJuanText"));
             int money = Me.GetPropertyAmount(1);
             GameRun.Click("WenjuanButton");
             Assert.Equal(money + 500, Me.GetPropertyAmount(1));
@@ -249,7 +250,7 @@ namespace Game.Tests
             GameRun.LogIn("captain");
             GameRun.Click("EnterCombatBtn");
             GameRun.Click("myEctypeGuitBtn");
-            GuiManager.Instance.GetGui(EctypeGui.GuiName).GetComponentsInChildren<EctypeItem>()[0].ItemButton.onClick.Invoke();
+            GameRun.Click("templateItem(Clone)#0/ItemButton");
             Host.Frames(5);
             Assert.Equal("是否进入资源海域?", Text("Confirmation_s(Clone)/myText"));
             Confirm("Confirmation_s(Clone)/mySureBtn");
@@ -258,6 +259,27 @@ namespace Game.Tests
             Assert.Equal(1, Me.MyEctypeLimit);
             Assert.Equal(DateTime.Now.Date, new DateTime(Me.MyTutorialEctypeTime).Date);
             Assert.True(Opened(CombatGui.GuiName));
+
+            // The list is built afresh after each battle, with the attempts left.
+            FleeToTheList();
+            Assert.Equal("2", Text("EctypeGui(Clone)/myRemainLimit"));
+            FightAndFlee("templateItem(Clone)#1/ItemButton");
+            FightAndFlee("templateItem(Clone)#2/ItemButton");
+            Assert.Equal("0", Text("EctypeGui(Clone)/myRemainLimit"));
+            Assert.Equal(3, GuiManager.Instance.GetGui(EctypeGui.GuiName).GetComponentsInChildren<EctypeItem>().Length);
+        }
+
+        private static void FightAndFlee(string row)
+        {
+            GameRun.Click(row);
+            Confirm("Confirmation_s(Clone)/mySureBtn");
+            FleeToTheList();
+        }
+
+        private static void FleeToTheList()
+        {
+            GameRun.Click("BackButton");
+            Confirm("EndButton");
         }
 
         [Fact]
@@ -272,6 +294,12 @@ namespace Game.Tests
             Assert.Equal(3001, Me.GetMapID());
             Assert.Equal(1, Me.MyTutorialLimit);
             Assert.True(Opened(CombatGui.GuiName));
+
+            FleeToTheList();
+            Assert.Equal("2", Text("TutorialGui(Clone)/myRemainLimit"));
+            FightAndFlee("TutorialGui(Clone)/myItemParent/templateItem(Clone)/ItemButton");
+            FightAndFlee("TutorialGui(Clone)/myItemParent/templateItem(Clone)/ItemButton");
+            Assert.Equal("0", Text("TutorialGui(Clone)/myRemainLimit"));
         }
 
         [Fact]

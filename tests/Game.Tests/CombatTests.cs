@@ -5,6 +5,7 @@ using System.Linq;
 using ClientLogic;
 using Common;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -358,6 +359,16 @@ namespace Game.Tests
             Assert.Equal(0, Ship(0, 0).ActionPoints);
             Assert.Equal(20, Ship(1, 0).Hp);
             Assert.Contains("ConsoleText [Text] \"远航号 单装主炮 向 敌方驱逐舰 开火4发， 命中2发并击穿， 每发伤害20\"", Host.Show());
+
+            // The battle log lists the lines in order, the enemy's reply after the attack.
+            Confirm();
+            RunUntil(() => Grid.CurrentPlayerNumber == 0);
+            Host.Frames(10);
+            Transform log = Host.FindPath("CombatGui(Clone)/Consoleview/Content").transform;
+            string[] lines = Enumerable.Range(0, log.childCount).Select(i => log.GetChild(i).Find("Text").GetComponent<Text>().text).ToArray();
+            Assert.Equal(3, lines.Length);
+            Assert.StartsWith("远航号 单装主炮 向 敌方驱逐舰", lines[0]);
+            Assert.All(lines.Skip(1), l => Assert.Contains(" 向 远航号 开火", l));
         }
 
         [Fact]
@@ -494,6 +505,21 @@ namespace Game.Tests
             Assert.Equal(8, Ship(1, 0).Cell.GetDistance(Ship(0, 0).Cell));
             Assert.Equal(new Vector2(7, 1), Ship(1, 1).Cell.OffsetCoord);
             Assert.Equal(120, Ship(0, 0).Hp);
+        }
+
+        [Fact]
+        public void ShipsBeyondTheStartCellsTakeTheFreeCellsNearestTheLastOne()
+        {
+            GameRun.LogIn("captain");
+            for (int i = 0; i < 5; i++)
+            {
+                Player.myRoles.Add(new Role(new RoleCreateInfo("102", 1, 0)) { myPlayer = Player });
+            }
+            CellGrid grid = StartBattleRoom(RoomType.Ectype, 2002, 1);
+            List<Cell> cells = grid.Units.Where(u => Player.myRoles.Contains(u.Role)).Select(u => u.Cell).ToList();
+            Assert.Equal(6, cells.Distinct().Count());
+            Assert.Equal(grid.hexagonalHexGridGenerator.StartCells[0], cells.Take(4));
+            Assert.All(cells.Skip(4), c => Assert.Equal(1, c.GetDistance(Hex(7, 1))));
         }
 
         [Fact]

@@ -65,8 +65,10 @@ namespace Game.Tests
             Assert.Contains("Main0/myBombText [Text] \"100/100\"", screen);
             Assert.Contains("Guard0/myNameText [Text] \"海燕号\"", screen);
             Assert.Contains("RoleGuiGo [Text] \"NEW\"", screen);
+            Assert.Contains("RouteGo [Text] \"NEW\"", screen);
+            Assert.Contains("ShopGuiGo [Text] \"NEW\"", screen);
             Assert.DoesNotContain("EnterCombatGo", screen);
-            Assert.NotNull(Host.FindPath("Main0/myFrontBG"));
+            Assert.Contains("Main0/myFrontBG [Text] \"FRONT\"", screen);
             Assert.Null(Host.FindPath("Guard0/myFrontBG"));
 
             GameRun.Click("Main0/myBackBtn");
@@ -461,6 +463,17 @@ namespace Game.Tests
             GameRun.Click("mySelectPanel/mySureBtn");
             Host.Wait(0.2f);
             Assert.Contains("Content/0/Item1/myNameText", Host.Show());
+        }
+
+        [Fact]
+        public void HoldingAReserveShipOpensItsDetails()
+        {
+            OpenFleet(false);
+            Me.myBackupRoles.Add(new Role(new RoleCreateInfo("102", 1, 0)) { myPlayer = Me });
+            GameRun.Click("myFormationBtn");
+            Host.Wait(0.2f);
+            Assert.True(Host.Hold("Content/0/Item0", 1.5f));
+            Assert.True(GuiManager.Instance.GetGui(MyRoleAttrib.GuiName).IsOpened);
         }
 
         [Fact]

@@ -184,10 +184,13 @@ namespace Game.Tests
         {
             GameRun.LogIn("captain");
             GameRun.Click("OpenEquipGuiBtn");
+            GameRun.Click("myToggleStock");
+            GameRun.Click("Item0/myBackGround");
             GameRun.Click("myStoreBtn");
             Assert.Equal("库存物品数:1", Text("MyStoreNum"));
             Assert.Equal("补给箱", Text("Item0/myBackGround/myNameText"));
             GameRun.Click("Item0/myBackGround");
+            Assert.DoesNotContain("重量", Host.Show());
             GameRun.Click("myBtnSubAmount");
             Assert.Equal("数量: 3", Text("myEquipAmount"));
             GameRun.Click("myRecycleAmount");

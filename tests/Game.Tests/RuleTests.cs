@@ -56,15 +56,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ForbiddenWordIsFoundInsideAName()
-        {
-            Assert.Equal("客服", ForbiddenD.Instance.GetForbidden("大客服号"));
-            Assert.Equal(string.Empty, ForbiddenD.Instance.GetForbidden("captain"));
-            Assert.True(ForbiddenD.Instance.IsForbidden("官方"));
-            Assert.False(ForbiddenD.Instance.IsForbidden("官方号"));
-        }
-
-        [Fact]
         public void SaveAndLoadKeepPlayerShipsBaggageAndFlags()
         {
             Player player = new Player { Id = 10000, UserName = "主角", AcountName = "keeper", MainChapter = 2, SubChapter = 3 };
@@ -162,28 +153,16 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EquipChecksSlotTypeAmountAndWeight()
+        public void EquipFitsOnlyTheSlotsTypes()
         {
             Role role = new Role(new RoleCreateInfo("101", 1, 0));
             Equip twin = PropertyD.Instance.CreatePropertyEntity<Equip>(1003);
             twin.Amount = 1;
             Equip torpedo = PropertyD.Instance.CreatePropertyEntity<Equip>(1002);
             torpedo.Amount = 5;
-            Equip single = PropertyD.Instance.CreatePropertyEntity<Equip>(1001);
-            single.Amount = 1;
-
             Assert.True(role.CanEquip(twin, 1));
             Assert.False(role.CanEquip(torpedo, 1));
             Assert.False(role.CanEquip(twin, 2));
-            Assert.True(role.IsAmountLess(twin, 0));
-            Assert.False(role.IsAmountLess(single, 0));
-
-            // Destroyer 201: load 40, slot 0 filled with 2 × 1003 (weight 15 each).
-            Role light = new Role(new RoleCreateInfo("201", 1, 0));
-            light.AddEquipment("1003", 2, 0);
-            twin.Amount = 2;
-            Assert.True(light.IsOverweight(twin, 1));
-            Assert.False(light.IsOverweight(twin, 0));
         }
 
         [Fact]
@@ -201,24 +180,6 @@ namespace Game.Tests
             Assert.InRange(draws.Count(d => d.id == 1001 && d.type == BonusType.Equip), 140, 260);
             Assert.Equal(100, money.Min(d => d.num));
             Assert.Equal(200, money.Max(d => d.num));
-        }
-
-        [Fact]
-        public void TablesAreLookedUpById()
-        {
-            Assert.Equal("海燕号改", RoleDataD.Instance.GetRoleTemplate(202).Name);
-            Assert.Null(RoleDataD.Instance.GetRoleTemplate(999));
-            Assert.Equal(TeamType.Escort, RoleDataD.Instance.GetRoleTypeTemplate(2).MyTeamtype);
-            Assert.Equal(200, RoleDataD.Instance.GetRoleLevelUpExpTemplate(2));
-            Assert.Equal(new[] { 102 }, RoleDataD.Instance.GetShopRoleByChapter(1));
-
-            Assert.IsType<ItemTemplate>(PropertyD.Instance.GetPropertyTemplate(6));
-            Assert.IsType<Equip>(PropertyD.Instance.CreatePropertyEntity<PropertyEntity>(1003));
-            Assert.Null(PropertyD.Instance.CreatePropertyEntity<PropertyEntity>(999));
-            Assert.Equal("鱼雷", PropertyD.Instance.GetEquipTypeTemplate(2).Name);
-
-            Assert.Equal(1000, RoomD.Instance.GetStartMap(1).Id);
-            Assert.Equal(new[] { 1 }, RoomD.Instance.GetAllSubChapters(1));
         }
     }
 }

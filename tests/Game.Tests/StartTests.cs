@@ -97,7 +97,9 @@ namespace Game.Tests
         {
             GameRun.Boot();
             GameRun.Click("CADPABtn");
-            Assert.Contains("LoginCADPA(Clone)/ConfirmButton [Button]", Host.Show());
+            string screen = Host.Show();
+            Assert.Contains("LoginCADPA(Clone)/NoticeText [Text] \"Privacy notice:", screen);
+            Assert.Contains("LoginCADPA(Clone)/ConfirmButton [Button]", screen);
             GameRun.Click("ConfirmButton");
             Assert.DoesNotContain("LoginCADPA", Host.Show());
         }

@@ -1,5 +1,6 @@
 /*
- * Object pools by name. A pool is filled from a Resources prefab and grows by its PoolInflationType when it runs empty. Pooled objects
+ * Replacement of the object-pool manager (SG.ResourceManager) of the scroll-list add-on whose other files the
+ * game carries; written from its callers. Object pools by name. A pool is filled from a Resources prefab and grows by its PoolInflationType when it runs empty. Pooled objects
  * wait inactive under the manager's object, which lives across scene loads.
  */
 using System.Collections.Generic;

@@ -1,5 +1,6 @@
 /*
- * Base of the looping scroll lists (LoopVerticalScrollRect, LoopHorizontalScrollRect). Cells come
+ * Replacement of the base class of the scroll-list add-on whose other files the game carries; written from its
+ * callers. Base of the looping scroll lists (LoopVerticalScrollRect, LoopHorizontalScrollRect). Cells come
  * from prefabSource and get their data from dataSource. This build draws nothing and has no viewport
  * to measure, so RefillCells keeps every cell from the offset up to totalCount under content, in
  * order, and UpdateItems is never asked to trim them; dragging moves content along the scroll axis.
