@@ -53,6 +53,21 @@ namespace Game.Tests
             Confirm();
         }
 
+        // Enters the room of a list's row, flees the battle and comes back to the list.
+        private static void FightAndFlee(string row)
+        {
+            GameRun.Click(row);
+            Confirm("Confirmation_s(Clone)/mySureBtn");
+            FleeToTheList();
+        }
+
+        // Flees the battle; the result screen's button leads back to the room's list.
+        private static void FleeToTheList()
+        {
+            GameRun.Click("BackButton");
+            Confirm("EndButton");
+        }
+
         // A map read from the given lines instead of a map file.
         private class TextMap : HexagonalHexGridGenerator
         {
@@ -267,19 +282,6 @@ namespace Game.Tests
             FightAndFlee("templateItem(Clone)#2/ItemButton");
             Assert.Equal("0", Text("EctypeGui(Clone)/myRemainLimit"));
             Assert.Equal(3, GuiManager.Instance.GetGui(EctypeGui.GuiName).GetComponentsInChildren<EctypeItem>().Length);
-        }
-
-        private static void FightAndFlee(string row)
-        {
-            GameRun.Click(row);
-            Confirm("Confirmation_s(Clone)/mySureBtn");
-            FleeToTheList();
-        }
-
-        private static void FleeToTheList()
-        {
-            GameRun.Click("BackButton");
-            Confirm("EndButton");
         }
 
         [Fact]
