@@ -28,6 +28,8 @@ public class Buff
         if (template == null)
         {
             LogUtils.Error("错误的buffid = " + buffId);
+            PropTemplates = new List<PropTemplate>();
+            return;
         }
         duration = template.Duration;
 
@@ -47,12 +49,12 @@ public class Buff
 
     public string GetIconName()
     {
-        return "Icon" + template.Icon;
+        return "Icon" + template?.Icon;
     }
 
     public string GetBuffName()
     {
-        return template.Name;
+        return template?.Name;
     }
 
 
