@@ -18,6 +18,8 @@ namespace ClientLogic
 
         private Coroutine audioFadeOutCor;
 
+        private Dictionary<AudioSource, Coroutine> moveFadeOutCors = new Dictionary<AudioSource, Coroutine>();
+
         private List<string> hasInitAudioList = null;
 
         private string prefix = "Prefabs/Sound/";
@@ -95,6 +97,10 @@ namespace ClientLogic
                 }
                 else
                 {
+                    if (audioFadeOutCor != null)
+                    {
+                        Singleton<CoroutineService>.getInstance().Stop(audioFadeOutCor);
+                    }
                     audioFadeOutCor = Singleton<CoroutineService>.getInstance().Start(AudioFadeOut(myFleetMoveAudioSource, 1.5f));
                 }
             }
@@ -168,6 +174,15 @@ namespace ClientLogic
                 audioSource = unit.gameObject.AddComponent<AudioSource>();
                 audioSource.clip = Resources.Load<AudioClip>("sound/" + sound);
             }
+            Coroutine moveCor;
+            if (moveFadeOutCors.TryGetValue(audioSource, out moveCor))
+            {
+                if (moveCor != null)
+                {
+                    Singleton<CoroutineService>.getInstance().Stop(moveCor);
+                }
+                moveFadeOutCors.Remove(audioSource);
+            }
             audioSource.volume = 1.0f;
             audioSource.Play();
         }
@@ -181,7 +196,12 @@ namespace ClientLogic
             AudioSource audioSource = unit.GetComponent<AudioSource>();
             if (audioSource != null)
             {
-                Singleton<CoroutineService>.getInstance().Start(AudioFadeOut(audioSource, 1.5f));
+                Coroutine moveCor;
+                if (moveFadeOutCors.TryGetValue(audioSource, out moveCor) && moveCor != null)
+                {
+                    Singleton<CoroutineService>.getInstance().Stop(moveCor);
+                }
+                moveFadeOutCors[audioSource] = Singleton<CoroutineService>.getInstance().Start(AudioFadeOut(audioSource, 1.5f));
             }
         }
         /// <summary>
