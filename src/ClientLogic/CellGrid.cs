@@ -70,6 +70,8 @@ namespace ClientLogic
         public float MapHeight { get; set; }
 
         private List<Unit> allUnits;
+
+        private bool gameEnded;
         /// <summary>
         /// 单位有变化，是否重新统计
         /// </summary>
@@ -412,7 +414,7 @@ namespace ClientLogic
         {
             List<int> list = Units.Select(u => u.CommanderNumber).Distinct().ToList();
 
-            if (list.Count == 1)
+            if (list.Count == 1 && !gameEnded)
             {
                 EndGame(list.Contains(0), "战败");
             }
@@ -466,6 +468,7 @@ namespace ClientLogic
         /// <param name="failedCause"></param>
         public void EndGame(bool PlayerWin = false, string failedCause = "战败")
         {
+            gameEnded = true;
             // 结束战斗触发事件
             EventDispatcher.TriggerBeforeGameEnd();
             
