@@ -148,8 +148,15 @@ namespace ClientLogic
                         continue;
                     }
                     InvokingEvent.Add(method);
-                    var result = method.Invoke(this, null);
-                    InvokingEvent.Remove(method);
+                    object result;
+                    try
+                    {
+                        result = method.Invoke(this, null);
+                    }
+                    finally
+                    {
+                        InvokingEvent.Remove(method);
+                    }
                     // True means the event is finished and is removed. False keeps it, so it is
                     // checked again on the next trigger.
                     if ((bool) result)
