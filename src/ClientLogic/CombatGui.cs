@@ -143,6 +143,7 @@ namespace ClientLogic
 			ModeBtn.onClick.AddListener( OnChangePlayMode );
 			SetModeText();
 			consoleQueue.Clear();
+			consoleChange = true;
 			ConsoleText.text = string.Empty;
 			// Starts the self-rescheduling refresh loop; the loop ends by itself once IsOpened
 			// turns false.
@@ -217,6 +218,7 @@ namespace ClientLogic
                 cellGrid.MyTotalActrlChange -= OnMyTotalActrlChange;
                 cellGrid.EnemyTotalActrlChange -= OnEnemyTotalActrlChange;
 				cellGrid.RoundNumChange -= OnRoundNumChange;
+				cellGrid = null;
 			}
 		}
 
