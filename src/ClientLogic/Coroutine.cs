@@ -162,7 +162,7 @@ namespace ClientLogic
 
         /// <summary>
         /// Does nothing when interval ≤ 0, which means no timeout. Expired becomes true once the
-        /// remaining ticks reach zero and then stays true. Reset restores the countdown.
+        /// remaining ticks reach zero and then stays true until Reset restores the countdown.
         /// </summary>
         public void TimeElapsed(int te)
         {
@@ -197,6 +197,7 @@ namespace ClientLogic
         {
             set = false;
             t = interval;
+            expired = false;
         }
 
         bool set;
