@@ -190,6 +190,12 @@ namespace ClientLogic
                 SetTextContent(this.myShotRangeText, string.Empty);
                 SetTextContent(this.myAttackNumText, string.Empty);
                 SetTextContent(this.myWeightText, string.Empty);
+                SetTextContent(this.myAccessText, string.Empty);
+                SetTextContent(this.myEquipDescText, string.Empty);
+                for (int i = 0; i < MyAttriTextList.Count; ++i )
+                {
+                    MyAttriTextList[i].text = string.Empty;
+                }
             }
         }
 
