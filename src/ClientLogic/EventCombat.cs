@@ -808,7 +808,7 @@ namespace ClientLogic
             if (MyRoundNum == 1)
             {
                 ShowDialog(124101);
-                if (ExitFlag(15411))
+                if (ExitFlag(15410))
                 {
                     if(!ExitFlag(15411))
                         Summon(0, 3, 10, 15411, 0);
