@@ -99,7 +99,7 @@ namespace ClientLogic
 
         public override void OnUnitClicked(Unit unit)
         {
-            if (unit.IsMoving) //由于服务器发过来的消息会从视频中间插入模型移动协程，所以导致操作的时候会突然该状态
+            if (this.unit.IsMoving) //由于服务器发过来的消息会从视频中间插入模型移动协程，所以导致操作的时候会突然该状态
             {
                 return;
             }
