@@ -62,8 +62,7 @@ namespace ClientLogic
             }
             //注册下血量子弹变化的回调事件
             this.followUnit = followUnit;
-            // The handlers stay subscribed to the unit's events, so they keep running for as long
-            // as the unit raises them.
+            // The handlers stay subscribed to the unit's events until this display is destroyed.
             followUnit.HpPointChange += UpdateHealthBar;
             followUnit.AmmoNumChange += UpdateBulletBar;
             followUnit.Role.BuffContainer.BuffChange += UpdateBuffIcon;
@@ -133,6 +132,18 @@ namespace ClientLogic
             Name.gameObject.SetActive(setting.showShipName == 1);
             HealthBar.gameObject.SetActive(setting.showShipHp == 1);
             BulletBar.gameObject.SetActive(setting.showShipHp == 1);
+        }
+
+        private void OnDestroy()
+        {
+            // The unit may be destroyed first, with the scene, while its role lives on, so the
+            // reference itself is checked.
+            if (!ReferenceEquals(followUnit, null))
+            {
+                followUnit.HpPointChange -= UpdateHealthBar;
+                followUnit.AmmoNumChange -= UpdateBulletBar;
+                followUnit.Role.BuffContainer.BuffChange -= UpdateBuffIcon;
+            }
         }
 
         /// <summary>
