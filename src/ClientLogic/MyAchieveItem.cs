@@ -73,7 +73,10 @@ namespace ClientLogic
                     myQualityFlag.gameObject.MySetActive(true);
                 }
                 myBonusImage.sprite = Resources.Load<Sprite>("sprite/equip/equip_" + bounEquip.Icon);
-                myQualityFlag.sprite = Resources.Load<Sprite>("sprite/normal/quality_" + (int)bounEquip.Quality);
+                if (null != myQualityFlag)
+                {
+                    myQualityFlag.sprite = Resources.Load<Sprite>("sprite/normal/quality_" + (int)bounEquip.Quality);
+                }
             }
             if (MyBonusType.eAchievementBonus_Item == achectmentBouns.type)
             {
