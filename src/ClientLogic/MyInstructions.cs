@@ -27,6 +27,7 @@ namespace ClientLogic
         private int myFirstHeadIndex = 0;
         private int mySecondHeadIndex = 0;
         private List<Button> mySecondHeads;
+        private bool myRefreshJobRunning = false;
 
         void Awake()
         {
@@ -155,10 +156,15 @@ namespace ClientLogic
                 loopVerticalScrollRect.RefillCells();
             }
             RefreshItem(force);
-            JobManager.Instance.AddJobEventHandler(0.1f, (JobManager.JobEventInfo ob) =>
+            if (!myRefreshJobRunning)
             {
-                RefreshFirstHeadInfo(false);
-            });
+                myRefreshJobRunning = true;
+                JobManager.Instance.AddJobEventHandler(0.1f, (JobManager.JobEventInfo ob) =>
+                {
+                    myRefreshJobRunning = false;
+                    RefreshFirstHeadInfo(false);
+                });
+            }
         }
 
         private bool IsItemChanged()
@@ -207,21 +213,19 @@ namespace ClientLogic
             myScrollIndexCallback1s = loopVerticalScrollRect.GetComponentsInChildren<ScrollIndexCallback1>(true);
             var sameGroups = InstructionsD.Instance.GetAllSameGroups();
             var count = sameGroups.Count;
-            int i = 0;
             foreach (var scrollItem in myScrollIndexCallback1s)
             {
                 var myInstructionsItem1 = scrollItem.GetComponentsInChildren<MyInstructionsItem>(true)[0];
 
                 GameObjectD.MySetActive(myInstructionsItem1.gameObject, true);
-                if (i < count)
+                if (scrollItem.myIndex >= 0 && scrollItem.myIndex < count)
                 {
-                    myInstructionsItem1.SetInstructions(i, this);
+                    myInstructionsItem1.SetInstructions(scrollItem.myIndex, this);
                 }
                 else
                 {
                     myInstructionsItem1.SetInstructions(-1, this);
                 }
-                i++;
             }
         }
 
