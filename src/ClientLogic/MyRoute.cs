@@ -157,7 +157,8 @@ namespace ClientLogic
                 myRouteItems = myScrollIndexCallback1.GetComponentsInChildren<MyRouteItem>(true);
                 item = myRouteItems[0];
                 GameObjectD.MySetActive(item.gameObject, true);
-                if (idx < count)
+                idx = myScrollIndexCallback1.myIndex;
+                if (idx >= 0 && idx < count)
                 {
                     item.SetRouteItem(list[idx]);
                 }
@@ -165,7 +166,6 @@ namespace ClientLogic
                 {
                     item.SetRouteItem(null);
                 }
-                idx++;
             }
         }
 
