@@ -129,8 +129,11 @@ namespace ClientLogic
             long costTimeLong = 0;
             long costTime = 0;
 
-            dict.TryGetValue(myRouteTemplate.RouteID, out long lastLongTime);
             long now = DateTime.Now.Ticks;
+            if (!dict.TryGetValue(myRouteTemplate.RouteID, out long lastLongTime))
+            {
+                lastLongTime = now;
+            }
             costTimeLong = (now - lastLongTime) / 10000000;
             costTime = Math.Min(costTimeLong, maxCostTime);
 
