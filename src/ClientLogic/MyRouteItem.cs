@@ -134,7 +134,14 @@ namespace ClientLogic
 			else
 			{
 				List<int> resourceList = resourceLists[0];
-				myItemAIcon.sprite = Resources.Load<Sprite> ("sprite/normal/normal_" + resourceList[1]);
+				if (resourceList[1] >= 1000) 
+				{
+					myItemAIcon.sprite = Resources.Load<Sprite> ("sprite/normal/normal_" + resourceList[1]);
+				} 
+				else 
+				{
+					myItemAIcon.sprite = Resources.Load<Sprite> ("sprite/item/item_" + resourceList[1]);
+				}
 				myItemAText.text=string.Format("{0}",(int)(maxValue/60) *resourceList[2]*player.GetRouteRoleCountById(myRouteTemplate.RouteID,resourceList[0]));
 				
 				GameObjectD.MySetActive(myItemBIcon.gameObject,false);
