@@ -28,6 +28,7 @@ namespace ClientLogic
 		public void SetEquipMent(int classId=-1)
 		{
 			this.myClassId=classId;
+			this.myEquip=null;
 			RefreshAttrib();	
 		}
 
