@@ -29,6 +29,10 @@ namespace ClientLogic
 		
 		public void SetShopRole(int classId=-1)
 		{
+			if(this.myClassId!=classId)
+			{
+				this.myRole=null;
+			}
 			this.myClassId=classId;
 			RefreshAttrib();	
 		}
