@@ -102,12 +102,12 @@ namespace ClientLogic
                     Cell targetPos = GetFarestCell(enemyUnits, pathsInRange);
                     if (targetPos != null)
                     {
-                        TakeBox(targetPos);
                         var path = unit.FindPath(allCells, targetPos);
                         var pathCost = path.Sum(h => h.MovementCost);
                         if (pathCost > 0 && pathCost <= unit.MovementPoints)
                         {
 
+                            TakeBox(targetPos);
                             unit.Move(targetPos, path);
                             // Waits frame by frame until the move animation ends, so the attack
                             // below starts from the new cell.
