@@ -71,6 +71,11 @@ namespace ClientLogic
 
 
 			Common.DialogTemplate dialog = Common.DialogD.Instance.GetDialogTemplate(dialogId);
+			if (dialog == null)
+			{
+                this.gameObject.MySetActive( false );
+                return;
+			}
 			if (dialog.ApplyScript != 0)
 			{
 				Common.FormulaD.Instance.InvokeScript(dialog.ApplyScript, new object[] { 0, dialog });
