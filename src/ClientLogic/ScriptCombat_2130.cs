@@ -53,11 +53,11 @@ namespace ClientLogic
                 ShowStory(213011);      //对话
                 if (ExitFlag(10608) == false)
                 {
-                    Summon(1, 7, 10, 10605, 300);
+                    Summon(1, 7, 10, 10608, 300);
                 }
                 if (ExitFlag(10609) == false)
                 {
-                    Summon(1, 6, 11, 10605, 300);
+                    Summon(1, 6, 11, 10609, 300);
                 }
 
                 return true;
