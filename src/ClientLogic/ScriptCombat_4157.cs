@@ -33,6 +33,7 @@ namespace ClientLogic
 				Summon(1, 3, 3, 10318, 0);
 				Summon(1, 4, 4, 10319, 0);
 				Summon(1, 5, 4, 10316, 0);
+				AddFlag(10707);
 				result = true;
 			}
 			else
