@@ -50,7 +50,7 @@ namespace ClientLogic
 				Summon(1,18, 13, 14000, 60);
 				return true;
 			}
-			return true;
+			return false;
         }
 	}
 }
