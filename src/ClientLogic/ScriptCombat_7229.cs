@@ -112,10 +112,10 @@ namespace ClientLogic
                 Summon(AttAI.CLOSE, 12, 14, 22267, 60);
                 Summon(AttAI.CLOSE, 13, 13, 22268, 60);
                 Summon(AttAI.CLOSE, 14, 14, 22269, 60);
-                Summon(AttAI.CLOSE, 15, 13, 22170, 60);
-                Summon(AttAI.CLOSE, 16, 14, 22171, 60);
-                Summon(AttAI.CLOSE, 17, 13, 22172, 60);
-                Summon(AttAI.CLOSE, 18, 14, 22173, 60);
+                Summon(AttAI.CLOSE, 15, 13, 22270, 60);
+                Summon(AttAI.CLOSE, 16, 14, 22271, 60);
+                Summon(AttAI.CLOSE, 17, 13, 22272, 60);
+                Summon(AttAI.CLOSE, 18, 14, 22273, 60);
               
                 return true;
             }
