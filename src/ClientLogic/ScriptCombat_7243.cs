@@ -73,9 +73,9 @@ namespace ClientLogic
                 Summon(AttAI.CLOSE, 17, 0, 13725, 120);
                 Summon(AttAI.CLOSE, 17, 1, 13726, 120);
                 Summon(AttAI.CLOSE, 17, 2, 13727, 120);
-                Summon(AttAI.CLOSE, 17, 0, 13728, 120);
-                Summon(AttAI.CLOSE, 17, 1, 13729, 120);
-                Summon(AttAI.CLOSE, 17, 2, 13730, 120);
+                Summon(AttAI.CLOSE, 18, 0, 13728, 120);
+                Summon(AttAI.CLOSE, 18, 1, 13729, 120);
+                Summon(AttAI.CLOSE, 18, 2, 13730, 120);
                 Summon(AttAI.CLOSE, 19, 0, 13731, 120);
                 Summon(AttAI.CLOSE, 19, 1, 13732, 120);
                 Summon(AttAI.CLOSE, 14, 0, 22226, 120);
