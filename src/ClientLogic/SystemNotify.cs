@@ -11,6 +11,7 @@ namespace ClientLogic
         public Image myBackground;
         public Text myNotifyText;
         bool canClickClose;
+        UnityEngine.Coroutine destroyRoutine;
 
         public static void ShowNotify(string notify, float liveTime = 3f)
         {
@@ -29,7 +30,8 @@ namespace ClientLogic
             myNotifyText.text = notify;
             myBackground.gameObject.MySetActive(true);
             canClickClose = false;
-            StartCoroutine(DestroyNotify(liveTime));
+            if (destroyRoutine != null) StopCoroutine(destroyRoutine);
+            destroyRoutine = StartCoroutine(DestroyNotify(liveTime));
         }
 
         IEnumerator DestroyNotify(float live_time)

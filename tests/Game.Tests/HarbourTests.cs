@@ -293,6 +293,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASecondRefusalsNoticeStaysForItsOwnTime()
+        {
+            GameRun.LogIn("captain");
+            Me.CostItem(PropertyD.CREDIT, 9001, ItemCostSource.BUY);
+            GameRun.Click("OpenShopGuiBtn");
+            // The notice's three seconds run on the real clock.
+            Engine.Paced = true;
+            GameRun.Click(Row + "myBackGround/myBuyBtn");
+            Confirm();
+            Host.Wait(1.5f);
+            GameRun.Click(Row + "myBackGround/myBuyBtn");
+            Confirm();
+            Host.Wait(2f);
+            Assert.Equal("金钱不足", Text("myNotifyText"));
+        }
+
+        [Fact]
         public void RoutesAreListedWithTheirState()
         {
             GameRun.LogIn("captain");
