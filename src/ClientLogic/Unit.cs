@@ -920,14 +920,18 @@ namespace ClientLogic
             {
                 int loseAmmoValue = 0;
                 // Integer arithmetic: a cost of 20 on a unit with MaxHp 150 gives 3000 / 100 = 30
-                // HP lost. The Hp setter floors the result at 0 but does not trigger destruction
-                // here.
+                // HP lost. The Hp setter floors the result at 0, and a result of 0 destroys this
+                // unit.
                 loseAmmoValue = equipMent.GetEquipMentAmmoCost() * Role.MaxHp / 100;//损失为损失装备弹药消耗百分比
                 XUIMidMsg.QuickMsg(this.gameObject, "损坏" + loseAmmoValue, new object[] { });
                 string msg = string.Format("{0} 舍身撞击了 {1}！ 对其造成伤害{2}， 自身舰体进水并损失{3}生命",
                     Role.Name, other.Role.Name, singleValue, loseAmmoValue);
                 CombatGui.ShowConsole(msg);
                 Hp -= loseAmmoValue;
+                if (Hp <= 0)
+                {
+                    TriggerDestory(this, loseAmmoValue);
+                }
                 Role.BuffContainer.AddBuff(100);//装甲破坏
             }
             if (equipMent.Equip.Statement == 1 || equipMent.Equip.Statement == 2 || equipMent.Equip.Statement == 3)
@@ -1088,7 +1092,7 @@ namespace ClientLogic
                 GameObjectD.MySetPosition(transform, new Vector3(Cell.transform.position.x, Cell.transform.position.y, transform.position.z));
                 if (UnitMoved != null)
                 {
-                    UnitMoved(this, new MovementEventArgs(this.Cell, destinationCell, path));
+                    UnitMoved(this, new MovementEventArgs(oriCell, destinationCell, path));
                 }
                 if (DataManager.getInstance().ClientSeting.UseModel() && Cell.OffsetCoord != destinationCell.OffsetCoord)
                 {
@@ -1152,7 +1156,7 @@ namespace ClientLogic
             AudioManager.getInstance().StopMoveSound(this);
             if (UnitMoved != null)
             {
-                UnitMoved(this, new MovementEventArgs(this.Cell, destinationCell, path));
+                UnitMoved(this, new MovementEventArgs(OriCell, destinationCell, path));
             }
         }
 
