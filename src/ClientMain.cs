@@ -52,7 +52,7 @@ public class ClientMain : MonoBehaviour
         Singleton<EffectManager>.getInstance().Init();
         Singleton<AudioManager>.getInstance().Init();
 
-        lastTime = new DateTime(2018, 12, 1);
+        lastTime = DateTime.Now;
 
         SetTargetFrameRate();
 
