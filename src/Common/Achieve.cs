@@ -58,6 +58,8 @@ namespace Common
 
             // 成就信息
             List<AchievementTemplate> list = JsonImportD.Instance.ReadCsvFileToJsonList<AchievementTemplate>("achievement.csv");
+            this.myChapterConfigs.Clear();
+            this.myBattleConfigs.Clear();
             foreach (AchievementTemplate item in list)
             {
                 int id = item.ID;
