@@ -26,8 +26,6 @@ namespace Common
         public static string GetRandomString(int length, bool useNum, bool useLow, bool useUpp, string custom)
         {
             byte[] randomBytes = new byte[4];
-            new RNGCryptoServiceProvider().GetBytes(randomBytes);
-            Random random = new Random(BitConverter.ToInt32(randomBytes, 0));
             string str = null;
             string str_character = custom;
             if (useNum == true)
@@ -42,9 +40,13 @@ namespace Common
             {
                 str_character += "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
             }
-            for (int i = 0; i < length; i++)
+            using (RNGCryptoServiceProvider rng = new RNGCryptoServiceProvider())
             {
-                str += str_character.Substring(random.Next(0, str_character.Length), 1);
+                for (int i = 0; i < length; i++)
+                {
+                    rng.GetBytes(randomBytes);
+                    str += str_character.Substring((int)(BitConverter.ToUInt32(randomBytes, 0) % (uint)str_character.Length), 1);
+                }
             }
             return str;
         }
