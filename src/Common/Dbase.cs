@@ -701,9 +701,9 @@ namespace Common
         }
 
         /// <summary>
-        /// A stored List&lt;T&gt; is returned as the same instance. A string is parsed with
-        /// JsonUtils.FromJson&lt;T&gt; and used only if the result is an IList. Anything that is
-        /// not a list gives null here, whereas GetArray throws.
+        /// A stored List&lt;T&gt; is returned as the same instance. A string goes to
+        /// JsonUtils.FromJson&lt;List&lt;T&gt;&gt;, which refuses collection types and gives null.
+        /// Anything that is not a list gives null here, whereas GetArray throws.
         /// </summary>
         public List<T> GetList<T>(string key)
         {
@@ -716,7 +716,7 @@ namespace Common
             }
             if (o is string)
             {
-                o = JsonUtils.FromJson<T>((o as string));
+                o = JsonUtils.FromJson<List<T>>((o as string));
             }
             IList list = o as IList;
             if (list == null)
@@ -1027,7 +1027,8 @@ namespace Common
         /// <summary>
         /// Reads line-based key/value text: each line is trimmed, and blank lines and lines
         /// starting with # are skipped. A key ends at the first unescaped =, :, space, tab or form
-        /// feed. The value text after the separator goes through JsonUtils.FromJson&lt;Dbase&gt;.
+        /// feed. Value text starting with { goes through JsonUtils.FromJson&lt;Dbase&gt;, and any
+        /// other value text is stored as a string.
         /// </summary>
         public static Dbase RestoreProperties(string text)
         {
@@ -1107,7 +1108,7 @@ namespace Common
                     string key = LoadConvert(str.ToCharArray(), 0, keyLen, convtBuf);
                     string value = LoadConvert(str.ToCharArray(), valueStart, len - valueStart, convtBuf);
                     // db.Add routes to Set, so when a key appears twice the later line wins.
-                    db.Add(key,JsonUtils.FromJson<Dbase>(value));           
+                    db.Add(key, value.StartsWith("{") ? (object)JsonUtils.FromJson<Dbase>(value) : value);           
 
                 }                
             }
