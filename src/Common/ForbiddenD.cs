@@ -19,6 +19,7 @@ namespace Common
             //加载不允许的词汇列表库
             CsvFileAutoUpdate.Instance.RegisterUpdateAction("string_forbidden.txt", Instance.Init);
             List<List<string>> forbiddenList = JsonImportD.Instance.ReadFileListStr("string_forbidden.txt");
+            myAllForbidden.Clear();
             foreach (List<string> item in forbiddenList)
             {
                 foreach (string str in item)
