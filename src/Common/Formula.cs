@@ -351,7 +351,7 @@ namespace Common
         public static int DamageFormula8(DamageFormulaPara para)
         {
             //追风组合技   攻击力 = 攻击的平方 / 对方的防御力
-            int realDamage = (para.Attack * para.Attack) / para.Defend;
+            int realDamage = (para.Attack * para.Attack) / Math.Max(1, para.Defend);
             return realDamage;
         }
         #endregion 战斗系统
