@@ -37,6 +37,7 @@ namespace Common
             JsonImportD.Instance.RegisterEnum(typeof(GuideDirection));
             var bonusTemplateList = JsonImportD.Instance.ReadCsvFileToJsonList<GuideTemplate>("guide.csv");
 
+            mySameGroups.Clear();
             //按行读取CSV到对应列表里
             foreach (var template in bonusTemplateList)
             {
