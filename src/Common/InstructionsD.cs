@@ -26,6 +26,7 @@ namespace Common
         {
             CsvFileAutoUpdate.Instance.RegisterUpdateAction("Instruction.csv", Instance.Init);
             var instructionsList = JsonImportD.Instance.ReadCsvFileToJsonList<InstructionsTemplate>("Instruction.csv");
+            mySameGroups.Clear();
 
             //按行读取CSV到对应列表里
             foreach (InstructionsTemplate template in instructionsList)
