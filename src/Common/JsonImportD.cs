@@ -234,6 +234,8 @@ namespace Common
             StreamReader sr = null;
             List<List<string>> result = new List<List<string>>();
 			var stream = ResouceUtils.GetFileStream(fileName);
+			try
+			{
 			sr = new StreamReader(stream, Encoding.UTF8);
 			while ((lineString = sr.ReadLine()) != null)
             {
@@ -243,7 +245,7 @@ namespace Common
                     continue;
                 }
 
-                if (lineString.Length > 0)
+                if (temp.Length > 0)
                 {
 					result.Add(DoFileToListStr(temp.Trim()));
                 }
@@ -251,8 +253,12 @@ namespace Common
             CheckFileListCount(result);
 
 
-			stream.Close();
-            sr.Close();
+			}
+			finally
+			{
+				if (sr != null) sr.Close();
+				if (stream != null) stream.Close();
+			}
 
             return result;
         }
