@@ -192,6 +192,8 @@ namespace Common
 			SubStr = string.Empty;
 			int StrLen = 0;
 			int Level = 0;
+			bool InStr = false;
+			bool Escape = false;
 
 
 			for(int i=Start; i< Jsonstr.Length; i++)
@@ -202,6 +204,18 @@ namespace Common
 					SubStr = Jsonstr.Substring(Start, StrLen);
 					Start = Jsonstr.Length;
 					return true;
+				}
+				if(InStr)
+				{
+					if(Escape) Escape = false;
+					else if(Jsonstr[i] == '\\') Escape = true;
+					else if(Jsonstr[i] == '"') InStr = false;
+					continue;
+				}
+				if(Jsonstr[i] == '"')
+				{
+					InStr = true;
+					continue;
 				}
 				if(Jsonstr[i] == ',' && Level == 0)
 				{
