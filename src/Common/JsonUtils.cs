@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 
@@ -57,11 +58,15 @@ namespace Common
             /* number|boolean|string(java语言中枚举类型就是字符串) */
             if (obj is string)
             {
-                return "\"" + obj + "\"";
+                return "\"" + ((string)obj).Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
             }
             if ((obj is float) || (obj is int) || (obj is long) || (obj is double) || (obj is bool))
             {
-                return obj.ToString();
+                return (obj is bool) ? ((bool)obj ? "true" : "false") : Convert.ToString(obj, CultureInfo.InvariantCulture);
+            }
+            if (obj == null)
+            {
+                return "null";
             }
             if (obj.GetType().IsEnum)
             {
@@ -85,9 +90,10 @@ namespace Common
             Type type = typeof(T);
 
             /* 判断不支持类型 */
-            if (type.IsSubclassOf(typeof(IDictionary)) || type.IsSubclassOf(typeof(IList)))
+            if (typeof(IDictionary).IsAssignableFrom(type) || typeof(IList).IsAssignableFrom(type))
             {
                 LogUtils.Error("FromJson unsupported type: " + type);
+                return default(T);
             }
             /* 支持类型在此处理 因为unity的JsonUtility.FromJson不支持普通类型 */
             else
@@ -98,7 +104,7 @@ namespace Common
                 }
                 if (type == typeof(float))
                 {
-                    return (T)(object)float.Parse(json);
+                    return (T)(object)float.Parse(json, CultureInfo.InvariantCulture);
                 }
                 if (type == typeof(int))
                 {
@@ -125,9 +131,10 @@ namespace Common
             */
 
             /* 判断不支持类型 */
-            if (type.IsSubclassOf(typeof(IDictionary)) || type.IsSubclassOf(typeof(IList)))
+            if (typeof(IDictionary).IsAssignableFrom(type) || typeof(IList).IsAssignableFrom(type))
             {
                 LogUtils.Error("FromJson unsupported type: " + type);
+                return null;
             }
             /* 支持类型在此处理 因为unity的JsonUtility.FromJson不支持普通类型 */
             else
@@ -138,7 +145,7 @@ namespace Common
                 }
                 if (type == typeof(float))
                 {
-                    return float.Parse(json);
+                    return float.Parse(json, CultureInfo.InvariantCulture);
                 }
                 if (type == typeof(int))
                 {
