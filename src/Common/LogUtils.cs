@@ -167,7 +167,7 @@ namespace Common
         {
             if (!infoEnabeld)
                 return;
-            LogByType(err, "default");
+            UnityEngine.Debug.Log(err);
         }
         /// <summary>
         /// 警告信息
@@ -209,7 +209,10 @@ namespace Common
             if (!errorEnabled)
                 return;
 
-            UnityEngine.Debug.LogErrorFormat(format, args);
+            if (args == null || args.Length == 0)
+                UnityEngine.Debug.LogError(format);
+            else
+                UnityEngine.Debug.LogErrorFormat(format, args);
         }
     }
 }
