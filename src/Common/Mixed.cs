@@ -17,9 +17,9 @@ namespace Common
                         return Convert.ToBoolean(value);
                     default:
                         if (value.EndsWith("f"))
-                            return Convert.ToSingle(value);
+                            return Convert.ToSingle(value.Substring(0, value.Length - 1));
                         else if (value.StartsWith("\""))
-                            return value.Substring(1, value.Length - 1);
+                            return value.Substring(1, value.Length - 2);
                         else
                             return Convert.ToInt32(value);
 
