@@ -26,7 +26,6 @@ namespace Common
         {
             base.Read(ob);
             CharacterDbase CD = ob as CharacterDbase;
-            CD = new CharacterDbase();
 			
 			LinqListD.MyLinqForEach(Keys, (p,i) =>
 			{
