@@ -595,8 +595,9 @@ namespace Common
 		/// <returns></returns>
 		public List<Cell> FindPath(List<Cell> cells, Cell start, Cell destination)
 		{
-			// The edge map comes from GetGraphEdges, and the A* search walks it from start to
-			// destination.
+			// The edge map is rebuilt by GetGraphEdges from the cells as they are now, and the A*
+			// search walks it from start to destination.
+			cellCostDic.Clear();
 			var nodes = GetGraphEdges(cells, start);
 			List<Cell> list = _pathfinder.FindPath(nodes, start, destination);
 
@@ -611,8 +612,7 @@ namespace Common
 		protected virtual Dictionary<Cell, Dictionary<Cell, int>> GetGraphEdges(List<Cell> cells, Cell start)
 		{
 			Dictionary<Cell, int> tmp;
-			// If the start already has an entry, the existing map is returned unchanged. It then
-			// reflects IsTaken and ground types as they were when that entry was built.
+			// If the start already has an entry, the existing map is returned unchanged.
 			if (cellCostDic.TryGetValue(start, out tmp))
 			{
 				return cellCostDic;
@@ -776,9 +776,9 @@ namespace Common
 				return;
 			}
 
-			completedEvents.Add(eventId);
-
 			OnMissionEventCompleted(eventId);
+
+			completedEvents.Add(eventId);
 		}
 
 		/// <summary>
