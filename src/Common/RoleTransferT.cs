@@ -31,6 +31,7 @@ namespace Common
             CsvFileAutoUpdate.Instance.RegisterUpdateAction("role_transfer.csv",Instance.Init);
             
             var tempConfigs = JsonImportD.Instance.ReadCsvFileToJsonList<RoleTransferTemplate>("role_transfer.csv");
+            myRoleConfigs.Clear();
             foreach (var tempProperty in tempConfigs) {
                 myRoleConfigs [tempProperty.RoleID] = tempProperty;
 
