@@ -60,6 +60,11 @@ namespace Common
             CsvFileAutoUpdate.Instance.RegisterUpdateAction("map.csv",Instance.Init);
             
             var tempConfigs = JsonImportD.Instance.ReadCsvFileToJsonList<RoomTemplate>("map.csv");
+
+            myConfigs.Clear();
+            ectypeConfigs.Clear();
+            turorialConfigs.Clear();
+            myMainChapterConnect.Clear();
             
             foreach (var tempProperty in tempConfigs)
             {
