@@ -47,6 +47,7 @@ namespace Common
                     if (biuldType == null)
                     {
                         LogUtils.Error(string.Format("序列化对象类型{0}未定义", typeName));
+                        return null;
                     }
                     var ret = System.Activator.CreateInstance(biuldType);
                     return ret as MySerializable;
