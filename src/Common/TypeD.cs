@@ -70,7 +70,7 @@ namespace Common
         {
             try
             {
-                if (Enum.IsDefined(t, 0) || Enum.IsDefined(t, 1) || Enum.IsDefined(t, -1))
+                if (t.IsEnum)
                 {
                     return true;
                 }
