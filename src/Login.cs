@@ -33,7 +33,6 @@ public class Login : BaseGui
     {
         logintBtn.onClick.AddListener(this.EnterMainUI);
         CADPABtn.onClick.AddListener(this.CADPA);
-        CADPABtn.onClick.AddListener(this.CADPA);
         guideBtn.onValueChanged.AddListener(OnGuideChange);
 
         // The account saved on the last successful login is pre-filled, and the guide toggle is
