@@ -268,11 +268,21 @@ public class MainGui : BaseGui
 
     void OnRoleInfoUpdated()
     {
+        if (this == null || this.gameObject == null)
+        {
+            LogUtils.Info(" OnRoleInfoUpdated本对象不存在 ");
+            return;
+        }
         RefreshRoleInfo(true);
     }
 
     void OnRoleItemUpdated()
     {
+        if (this == null || this.gameObject == null)
+        {
+            LogUtils.Info(" OnRoleItemUpdated本对象不存在 ");
+            return;
+        }
         RefreshRoleInfo(true);
     }
 
