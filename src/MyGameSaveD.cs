@@ -95,18 +95,13 @@ public class MyGameSaveD
     {
         string file_path = GetPath();
         string[] fileList = Directory.GetFiles(file_path);
-        string needDeleteFilename = string.Empty; ;
         foreach (string filename in fileList)
         {
-            if (filename.Contains(Data.AcountName))
+            string name = Path.GetFileName(filename);
+            if (name == saveFileName + Data.AcountName || name == saveBackFileName + Data.AcountName)
             {
-                needDeleteFilename = filename;
-                break;
+                File.Delete(filename);
             }
-        }
-        if (!string.IsNullOrEmpty(needDeleteFilename))
-        {
-            File.Delete(needDeleteFilename);
         }
         List<MySavePlayer> tempMySaveDataList = new List<MySavePlayer>();
         for (int i = 0; i < mySaveGameInfoList.Count; i++)
@@ -117,17 +112,17 @@ public class MyGameSaveD
             }
         }
         mySaveGameInfoList = tempMySaveDataList;
+        mySaveBackGameInfoList.RemoveAll(p => p.AcountName == Data.AcountName);
     }
 
     public void DeleteMySaveDataByVersion(MySavePlayer Data)
     {
         string file_path = GetPath();
         string[] fileList = Directory.GetFiles(file_path);
-        string filePath = file_path + saveFileName + Data.AcountName;
         string needDeleteFilename = string.Empty; ;
         foreach (string filename in fileList)
         {
-            if (filename.Contains(filePath))
+            if (Path.GetFileName(filename) == saveFileName + Data.AcountName)
             {
                 needDeleteFilename = filename;
                 break;
