@@ -86,7 +86,7 @@ public class UGUIEventListener : EventTrigger {
     public override void OnPointerUp(PointerEventData eventData) {
         if (MyOnUp != null) MyOnUp(gameObject);
 		if (MyOnPress != null) MyOnPress(gameObject, false, eventData);
-        if (!myIn) return;
+        if (!myIn || myDragDelta.sqrMagnitude > myClickThreshold) return;
 		if (MyOnClick != null) MyOnClick(gameObject);
         if (MyOnClickExt!=null) MyOnClickExt(gameObject,eventData);
     }
