@@ -14,6 +14,9 @@ namespace Common
         {
             CsvFileAutoUpdate.Instance.RegisterUpdateAction("battle_stage.csv", Instance.Init);
             var bonusTemplateList = JsonImportD.Instance.ReadCsvFileToJsonList<BattleStageTemplate>("battle_stage.csv");
+            myConfigs.Clear();
+            ectypeConfigs.Clear();
+            turorialConfigs.Clear();
             //按行读取CSV到对应列表里
             foreach (var template in bonusTemplateList)
             {

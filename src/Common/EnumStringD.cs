@@ -14,6 +14,7 @@ namespace Common
             CsvFileAutoUpdate.Instance.RegisterUpdateAction("EnumString.csv", Instance.Init);
             List<EnumStringTemplate> bonusTemplateList = JsonImportD.Instance.ReadCsvFileToJsonList<EnumStringTemplate>("EnumString.csv");
             string str1 = typeof(AiStrategyType).ToString();
+            myAiStrategyStringDic.Clear();
             //按行读取CSV到对应列表里
             foreach (EnumStringTemplate template in bonusTemplateList)
             {

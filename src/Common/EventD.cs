@@ -30,6 +30,7 @@ namespace Common
 
             CsvFileAutoUpdate.Instance.RegisterUpdateAction("map_event.csv", Instance.Init);
             var eventList = JsonImportD.Instance.ReadCsvFileToJsonList<EventTemplate>("map_event.csv");
+            myConfigs.Clear();
             foreach (EventTemplate template in eventList)
             {
                 myConfigs[template.ClassId] = template;

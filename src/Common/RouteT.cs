@@ -31,6 +31,7 @@ namespace Common
             CsvFileAutoUpdate.Instance.RegisterUpdateAction("route.csv",Instance.Init);
             
             myAllRouteTemplate = JsonImportD.Instance.ReadCsvFileToJsonList<RouteTemplate>("route.csv");
+            myConfigs.Clear();
             foreach (var tempProperty in myAllRouteTemplate)
             {
                 myConfigs[tempProperty.RouteID] = tempProperty;
