@@ -59,11 +59,11 @@ namespace ClientLogic
 		void SetResourceInfo()
 		{
 			Player player = Global.MainMeManager.MainPlayer;
-			myMoneyText.text = string.Format("{0}", player.GetPropertyAmountDesc(1));
-			myOilText.text = string.Format("{0}", player.GetPropertyAmountDesc(3));
-			myBombText.text = string.Format("{0}", player.GetPropertyAmountDesc(4));
-			myIronText.text = string.Format("{0}", player.GetPropertyAmountDesc(5));
-			myAluminumText.text = string.Format("{0}", player.GetPropertyAmountDesc(6));
+			myMoneyText.text = string.Format("{0}", player.GetPropertyAmountDesc(Const.MONEY_CLASS_ID));
+			myOilText.text = string.Format("{0}", player.GetPropertyAmountDesc(Const.OIL_CLASS_ID));
+			myBombText.text = string.Format("{0}", player.GetPropertyAmountDesc(Const.BOMB_CLASS_ID));
+			myIronText.text = string.Format("{0}", player.GetPropertyAmountDesc(Const.IRON_CLASS_ID));
+			myAluminumText.text = string.Format("{0}", player.GetPropertyAmountDesc(Const.ALUMINUM_CLASS_ID));
 
 			//挑战次数
 			myRemainLimit.text = string.Format("{0}", (Singleton<DataManager>.getInstance().ClientSeting.EctypeLimit - (player.MyEctypeLimit) ));

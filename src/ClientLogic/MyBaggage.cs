@@ -52,15 +52,15 @@ namespace ClientLogic
             player.OnItemUpdated -= OnItemUpdated;
             player.OnItemUpdated += OnItemUpdated;
 
-            myMoneyText.text = string.Format("{0}", player.GetPropertyAmountDesc(1));
+            myMoneyText.text = string.Format("{0}", player.GetPropertyAmountDesc(Const.MONEY_CLASS_ID));
 
-            myOilText.text = string.Format("{0}", player.GetPropertyAmountDesc(3));
+            myOilText.text = string.Format("{0}", player.GetPropertyAmountDesc(Const.OIL_CLASS_ID));
 
-            myBombText.text = string.Format("{0}", player.GetPropertyAmountDesc(4));
+            myBombText.text = string.Format("{0}", player.GetPropertyAmountDesc(Const.BOMB_CLASS_ID));
 
-            myIronText.text = string.Format("{0}", player.GetPropertyAmountDesc(5));
+            myIronText.text = string.Format("{0}", player.GetPropertyAmountDesc(Const.IRON_CLASS_ID));
 
-            myAluminumText.text = string.Format("{0}", player.GetPropertyAmountDesc(6));
+            myAluminumText.text = string.Format("{0}", player.GetPropertyAmountDesc(Const.ALUMINUM_CLASS_ID));
         }
     }
 }

@@ -273,10 +273,10 @@ namespace ClientLogic
         private void RefreshBaseInfo()
         {
             var myplayer = Global.MainMeManager.MainPlayer;
-            myOilText.text = string.Format("{0}", myplayer.GetPropertyAmountDesc(3));
-            myBombText.text = string.Format("{0}", myplayer.GetPropertyAmountDesc(4));
-            myIronText.text = string.Format("{0}", myplayer.GetPropertyAmountDesc(5));
-            myMoneyText.text = string.Format("{0}", myplayer.GetPropertyAmountDesc(1));
+            myOilText.text = string.Format("{0}", myplayer.GetPropertyAmountDesc(Const.OIL_CLASS_ID));
+            myBombText.text = string.Format("{0}", myplayer.GetPropertyAmountDesc(Const.BOMB_CLASS_ID));
+            myIronText.text = string.Format("{0}", myplayer.GetPropertyAmountDesc(Const.IRON_CLASS_ID));
+            myMoneyText.text = string.Format("{0}", myplayer.GetPropertyAmountDesc(Const.MONEY_CLASS_ID));
         }
 
         #endregion

@@ -219,7 +219,7 @@ namespace ClientLogic
                         else
                         {
                             SystemNotify.ShowNotify(string.Format("油耗{0}", cost), 3.0f);
-                            player.CostItem(3, cost, ItemCostSource.MOVE);
+                            player.CostItem(Const.OIL_CLASS_ID, cost, ItemCostSource.MOVE);
                         }
                     },
                     ()=> {

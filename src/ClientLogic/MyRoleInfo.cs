@@ -283,10 +283,10 @@ namespace ClientLogic
 
             myCostText.text = string.Format("油耗 {0}", cost);
 
-            myOilText.text = string.Format("{0}", sp.GetPropertyAmountDesc(3));
-            myBombText.text = string.Format("{0}", sp.GetPropertyAmountDesc(4));
-            myIronText.text = string.Format("{0}", sp.GetPropertyAmountDesc(5));
-            myAluminumText.text = string.Format("{0}", sp.GetPropertyAmountDesc(6));
+            myOilText.text = string.Format("{0}", sp.GetPropertyAmountDesc(Const.OIL_CLASS_ID));
+            myBombText.text = string.Format("{0}", sp.GetPropertyAmountDesc(Const.BOMB_CLASS_ID));
+            myIronText.text = string.Format("{0}", sp.GetPropertyAmountDesc(Const.IRON_CLASS_ID));
+            myAluminumText.text = string.Format("{0}", sp.GetPropertyAmountDesc(Const.ALUMINUM_CLASS_ID));
 
             GameObjectD.MySetActive(mySelectMain, roleActiveType == RoleActiveType.Main);
             GameObjectD.MySetActive(mySelectGuard, roleActiveType == RoleActiveType.Guard);

@@ -291,11 +291,11 @@ namespace ClientLogic
                 SetTextContent(myExpBonus, string.Format("{0}", roleCount * itm[2]));
             }
 
-            myMoneyText.text = string.Format("{0}", player.GetPropertyAmountDesc(1));
-            myOilText.text = string.Format("{0}", player.GetPropertyAmountDesc(3));
-            myBombText.text = string.Format("{0}", player.GetPropertyAmountDesc(4));
-            myIronText.text = string.Format("{0}", player.GetPropertyAmountDesc(5));
-            myAluminumText.text = string.Format("{0}", player.GetPropertyAmountDesc(6));
+            myMoneyText.text = string.Format("{0}", player.GetPropertyAmountDesc(Const.MONEY_CLASS_ID));
+            myOilText.text = string.Format("{0}", player.GetPropertyAmountDesc(Const.OIL_CLASS_ID));
+            myBombText.text = string.Format("{0}", player.GetPropertyAmountDesc(Const.BOMB_CLASS_ID));
+            myIronText.text = string.Format("{0}", player.GetPropertyAmountDesc(Const.IRON_CLASS_ID));
+            myAluminumText.text = string.Format("{0}", player.GetPropertyAmountDesc(Const.ALUMINUM_CLASS_ID));
         }
 
         private void SetTextContent(Text target, string content)

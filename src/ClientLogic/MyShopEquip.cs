@@ -67,7 +67,7 @@ namespace ClientLogic
 		{
 			if (!gameObject.activeInHierarchy)
 				return;
-			myMoneyText.text=string.Format("{0}",Global.MainMeManager.MainPlayer.GetPropertyAmount(1));
+			myMoneyText.text=string.Format("{0}",Global.MainMeManager.MainPlayer.GetPropertyAmount(Const.MONEY_CLASS_ID));
 			int iconCount = myShopList.Count;
 			MyShopEquipNum.text=string.Format("库存装备种类 {0}",iconCount);
 			int totalCount = (iconCount-1)/perColCount +1;

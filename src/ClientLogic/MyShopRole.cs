@@ -65,7 +65,7 @@ namespace ClientLogic
 		{
 			if (!gameObject.activeInHierarchy)
 				return;
-			myMoneyText.text=string.Format("{0}",Global.MainMeManager.MainPlayer.GetPropertyAmount(1));
+			myMoneyText.text=string.Format("{0}",Global.MainMeManager.MainPlayer.GetPropertyAmount(Const.MONEY_CLASS_ID));
 			int iconCount = myShopList.Count;
 			MyShopRoleNum.text=string.Format("库存舰船数 {0}",iconCount);
 			int totalCount = (iconCount-1)/perColCount +1;

@@ -241,13 +241,13 @@ namespace ClientLogic
             // 角色基础信息
             Common.Player player = Global.MainMeManager.MainPlayer;
 
-            myOilText.text = string.Format("{0}", player.GetPropertyAmountDesc(3));
+            myOilText.text = string.Format("{0}", player.GetPropertyAmountDesc(Common.Const.OIL_CLASS_ID));
 
-            myBombText.text = string.Format("{0}", player.GetPropertyAmountDesc(4));
+            myBombText.text = string.Format("{0}", player.GetPropertyAmountDesc(Common.Const.BOMB_CLASS_ID));
 
-            myIronText.text = string.Format("{0}", player.GetPropertyAmountDesc(5));
+            myIronText.text = string.Format("{0}", player.GetPropertyAmountDesc(Common.Const.IRON_CLASS_ID));
 
-            myAluminumText.text = string.Format("{0}", player.GetPropertyAmountDesc(6));
+            myAluminumText.text = string.Format("{0}", player.GetPropertyAmountDesc(Common.Const.ALUMINUM_CLASS_ID));
         }
 
         void OnClickReturn()

@@ -278,7 +278,7 @@ namespace Common
 
         public static bool CanChangeName(ClientLogic.Role myRole)
         {
-            return (Global.MainMeManager.MainPlayer.GetPropertyAmount(1) >= ChangeNameCost());
+            return (Global.MainMeManager.MainPlayer.GetPropertyAmount(Const.MONEY_CLASS_ID) >= ChangeNameCost());
         }
         #endregion
 

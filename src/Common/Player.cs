@@ -557,7 +557,7 @@ namespace Common
 			// Fuel needed is the crew's summed FuelCost times the number of path cells. Roles
 			// costing 2, 3 and 5 over a 4-cell path need 40, which is compared with the held
 			// amount of item class 3, the item MoveTo charges.
-			if (CalcFuelCost(roles) * resultLength > GetPropertyAmount(3))
+			if (CalcFuelCost(roles) * resultLength > GetPropertyAmount(Const.OIL_CLASS_ID))
 			{
 				return false;
 			}
@@ -703,7 +703,7 @@ namespace Common
 			int cost = CalcFuelCost(roles) * length;
 
 			SystemNotify.ShowNotify($"油耗{cost}", 3f);
-			CostItem(3, cost, ItemCostSource.MOVE);
+			CostItem(Const.OIL_CLASS_ID, cost, ItemCostSource.MOVE);
 		}
 
 		/// <summary>
@@ -1922,7 +1922,7 @@ namespace Common
 				}
 			}
 			SystemNotify.ShowNotify($"油耗{cost}", 3f);
-			CostItem(3, cost, ItemCostSource.MOVE);
+			CostItem(Const.OIL_CLASS_ID, cost, ItemCostSource.MOVE);
 		}
 		/// <summary>
 		/// 航路引导-编辑阵形完成
