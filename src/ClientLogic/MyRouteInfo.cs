@@ -49,7 +49,7 @@ namespace ClientLogic
             if (dict.TryGetValue(myRouteTemplate.RouteID, out long lastLongTime))
             {
                 long now = DateTime.Now.Ticks;
-                costTimeLong = (now - lastLongTime) / 10000000;
+                costTimeLong = (now - lastLongTime) / TimeSpan.TicksPerSecond;
                 costTime = Math.Min(costTimeLong, maxCostTime);
                 long hour = costTimeLong / 3600;
                 long minute = (costTimeLong % 3600) / 60;
@@ -134,7 +134,7 @@ namespace ClientLogic
             {
                 lastLongTime = now;
             }
-            costTimeLong = (now - lastLongTime) / 10000000;
+            costTimeLong = (now - lastLongTime) / TimeSpan.TicksPerSecond;
             costTime = Math.Min(costTimeLong, maxCostTime);
 
             long exp;

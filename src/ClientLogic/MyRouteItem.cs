@@ -52,7 +52,7 @@ namespace ClientLogic
 				GameObjectD.MySetActive(myNewRouteGo,false);
 				long nowTicks= System.DateTime.Now.Ticks;
 				//航行时间，秒为单位
-				costTime = (nowTicks-nStartTime)/10000000;		
+				costTime = (nowTicks-nStartTime)/TimeSpan.TicksPerSecond;		
 				if(costTime>=maxCostTime)
 				{
 					GameObjectD.MySetActive(myRouteFullGo,true);
@@ -84,7 +84,7 @@ namespace ClientLogic
 				{
 					long nowTicks= System.DateTime.Now.Ticks;
 					//航行时间，秒为单位
-					costTime = (nowTicks-nStartTime)/10000000;	
+					costTime = (nowTicks-nStartTime)/TimeSpan.TicksPerSecond;	
 					maxValue = Math.Min(costTime,maxCostTime);
 					string strTime=string.Format("{0}小时{1}分",costTime/3600,costTime%3600/60);
 					SetTextContent(myTimeText,strTime);

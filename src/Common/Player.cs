@@ -2007,12 +2007,11 @@ namespace Common
                     (MyCompletedMainChapter == template.MainChapter && MyCompletedSubChapter >= template.SubChapter))
 				{
 					// A route never claimed is available. Otherwise the stored ticks are turned
-					// into seconds at 10,000,000 ticks each, and at least 86400 seconds, one day,
-					// must have passed.
+					// into seconds, and at least 86400 seconds, one day, must have passed.
 					if (myRouteTime.TryGetValue(template.RouteID, out long tmp))
 					{
 						long nowTick = DateTime.Now.Ticks;
-						long dateDiff = (nowTick - tmp) / 10000000L;
+						long dateDiff = (nowTick - tmp) / TimeSpan.TicksPerSecond;
 						if (dateDiff >= 86400L)
 						{
 							return true;
