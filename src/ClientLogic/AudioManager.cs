@@ -174,15 +174,7 @@ namespace ClientLogic
                 audioSource = unit.gameObject.AddComponent<AudioSource>();
                 audioSource.clip = Resources.Load<AudioClip>("sound/" + sound);
             }
-            Coroutine moveCor;
-            if (moveFadeOutCors.TryGetValue(audioSource, out moveCor))
-            {
-                if (moveCor != null)
-                {
-                    Singleton<CoroutineService>.getInstance().Stop(moveCor);
-                }
-                moveFadeOutCors.Remove(audioSource);
-            }
+            StopMoveFadeOut(audioSource);
             audioSource.volume = 1.0f;
             audioSource.Play();
         }
@@ -196,12 +188,21 @@ namespace ClientLogic
             AudioSource audioSource = unit.GetComponent<AudioSource>();
             if (audioSource != null)
             {
-                Coroutine moveCor;
-                if (moveFadeOutCors.TryGetValue(audioSource, out moveCor) && moveCor != null)
-                {
-                    Singleton<CoroutineService>.getInstance().Stop(moveCor);
-                }
+                StopMoveFadeOut(audioSource);
                 moveFadeOutCors[audioSource] = Singleton<CoroutineService>.getInstance().Start(AudioFadeOut(audioSource, 1.5f));
+            }
+        }
+
+        /// <summary>
+        /// 停止移动声音的淡出
+        /// </summary>
+        private void StopMoveFadeOut(AudioSource audioSource)
+        {
+            Coroutine moveCor;
+            if (moveFadeOutCors.TryGetValue(audioSource, out moveCor))
+            {
+                Singleton<CoroutineService>.getInstance().Stop(moveCor);
+                moveFadeOutCors.Remove(audioSource);
             }
         }
         /// <summary>
