@@ -597,7 +597,6 @@ namespace Common
 		{
 			// The edge map is rebuilt by GetGraphEdges from the cells as they are now, and the A*
 			// search walks it from start to destination.
-			cellCostDic.Clear();
 			var nodes = GetGraphEdges(cells, start);
 			List<Cell> list = _pathfinder.FindPath(nodes, start, destination);
 
@@ -605,18 +604,13 @@ namespace Common
 		}
 
 		/// <summary>
-		/// Adjacency cache. Each traversable cell, plus the start cell, maps each of its
-		/// traversable neighbours to that neighbour's MovementCost.
+		/// Adjacency map, rebuilt for each search. Each traversable cell, plus the start cell, maps
+		/// each of its traversable neighbours to that neighbour's MovementCost.
 		/// </summary>
 		public Dictionary<Cell, Dictionary<Cell, int>> cellCostDic = new Dictionary<Cell, Dictionary<Cell, int>>();
 		protected virtual Dictionary<Cell, Dictionary<Cell, int>> GetGraphEdges(List<Cell> cells, Cell start)
 		{
-			Dictionary<Cell, int> tmp;
-			// If the start already has an entry, the existing map is returned unchanged.
-			if (cellCostDic.TryGetValue(start, out tmp))
-			{
-				return cellCostDic;
-			}
+			cellCostDic.Clear();
 
 			List<Cell> neighbours;
 			foreach (Cell cell in cells)
