@@ -25,7 +25,6 @@ namespace Common
         /// <returns></returns>
         public static string GetRandomString(int length, bool useNum, bool useLow, bool useUpp, string custom)
         {
-            byte[] randomBytes = new byte[4];
             string str = null;
             string str_character = custom;
             if (useNum == true)
@@ -40,13 +39,9 @@ namespace Common
             {
                 str_character += "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
             }
-            using (RNGCryptoServiceProvider rng = new RNGCryptoServiceProvider())
+            for (int i = 0; i < length; i++)
             {
-                for (int i = 0; i < length; i++)
-                {
-                    rng.GetBytes(randomBytes);
-                    str += str_character.Substring((int)(BitConverter.ToUInt32(randomBytes, 0) % (uint)str_character.Length), 1);
-                }
+                str += str_character.Substring(RandomNumberGenerator.GetInt32(str_character.Length), 1);
             }
             return str;
         }
