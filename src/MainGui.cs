@@ -205,7 +205,7 @@ public class MainGui : BaseGui
     /// </summary>
     void RefreshRoleInfo(bool force = false)
     {
-        if (this.gameObject == null)
+        if (this == null || this.gameObject == null)
         {
             LogUtils.Info(" 本对象不存在 ");
             return;
@@ -268,21 +268,11 @@ public class MainGui : BaseGui
 
     void OnRoleInfoUpdated()
     {
-        if (this == null || this.gameObject == null)
-        {
-            LogUtils.Info(" OnRoleInfoUpdated本对象不存在 ");
-            return;
-        }
         RefreshRoleInfo(true);
     }
 
     void OnRoleItemUpdated()
     {
-        if (this == null || this.gameObject == null)
-        {
-            LogUtils.Info(" OnRoleItemUpdated本对象不存在 ");
-            return;
-        }
         RefreshRoleInfo(true);
     }
 
