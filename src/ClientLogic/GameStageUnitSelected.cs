@@ -89,6 +89,7 @@ namespace ClientLogic
                 if (DataManager.getInstance().ClientSeting.IsDoubleConfirm())
                 {
                     _cellGrid.GameStage = new GameStageUnitPreMove(this._cellGrid, unit, pathsInRange, cell);
+                    return;
                 }
                 else
                 {
@@ -99,8 +100,10 @@ namespace ClientLogic
             else
             {
                 this._cellGrid.GameStage = new GameStageSelectAttackTarget(this._cellGrid, unit, pathsInRange, cell);
+                return;
             }
 
+            // Only the move made here picks up boxes; the preview stages pick them up when they commit.
             var boxNum = cell.GetBoxNum();
             if (boxNum > 0)
             {
