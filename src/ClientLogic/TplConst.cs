@@ -396,7 +396,7 @@ namespace Common
 		Equip = 2,
 		RType = 3,
 		Role = 4,
-		Money = 5
+		Money = Item
 	}
 
 	public enum BaggagePage
