@@ -150,12 +150,28 @@ namespace Common
             int checkArrayCount = 0;
             string tempStr = string.Empty;
             string tempStr2 = string.Empty;
+            string tempStr3 = string.Empty;
 
 			line = line.Replace(",]","]");
 			line = line.Replace(",}","}");
 
             foreach (string item in array)
             {
+                // A quoted text cell that holds commas is joined again until its quotes are closed.
+                if (tempStr3.Length > 0 || (!IsClassIng && !IsArrayIng && item.StartsWith("\"") && !item.StartsWith("\"[") && !item.StartsWith("\"{")))
+                {
+                    tempStr3 += item;
+                    if (tempStr3.Split('"').Length % 2 == 1)
+                    {
+                        strings.Add(tempStr3);
+                        tempStr3 = string.Empty;
+                    }
+                    else
+                    {
+                        tempStr3 += ",";
+                    }
+                    continue;
+                }
                 if (!IsClassIng)
                 {
                     checkCount = 0;
