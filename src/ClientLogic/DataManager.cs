@@ -85,7 +85,9 @@ namespace ClientLogic
             }
             if (encoding == System.Text.Encoding.UTF8)
             {
-                string resultString = System.Text.Encoding.UTF8.GetString(textRequest.bytes, 3, textRequest.bytes.Length - 3);
+                byte[] bytes = textRequest.bytes;
+                int bomLength = bytes.Length >= 3 && bytes[0] == 0xEF && bytes[1] == 0xBB && bytes[2] == 0xBF ? 3 : 0;
+                string resultString = System.Text.Encoding.UTF8.GetString(bytes, bomLength, bytes.Length - bomLength);
                 return resultString;
             }
             return textRequest.text;
