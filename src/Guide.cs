@@ -141,6 +141,9 @@ public class Guide : BaseGui
 	{
 		frameCount = Time.frameCount;
 		SelectCell = false;
+		this.OnConfirm = onConfirm;
+		this.OnGuideClose = onGuideClose;
+		this.simulationClick = needClick;
 		Common.GuideTemplate guideTemplate = Common.GuideD.Instance.GetGuideTemplate(guideName);
 		Common.GuideDirection dir = guideTemplate.Direction;
 		this.force = guideTemplate.Force;
@@ -220,10 +223,6 @@ public class Guide : BaseGui
 				}
 			}
 		}
-
-		this.OnConfirm = onConfirm;
-		this.OnGuideClose = onGuideClose;
-		this.simulationClick = needClick;
 	}
 
 	private void Update()
