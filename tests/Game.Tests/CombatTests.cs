@@ -163,6 +163,9 @@ namespace Game.Tests
             string screen = Host.Show();
             Assert.Contains("VictorySpoilsGui(Clone)/EndInfoText [Text] \"胜利！\"", screen);
             Assert.Contains("VictorySpoilsGui(Clone)/Spoils1/CounText [Text] \"51\"", screen);
+            GameRun.Click("Spoils1/SpoilsButton");
+            Assert.Contains("Confirmation_ok(Clone)/myText [Text] \"修理舰船与改造时消耗\"", Host.Show());
+            Confirm("Confirmation_ok(Clone)/mySureBtn");
             Assert.Equal(ammo + 51, Player.GetPropertyAmount(5));
             Assert.Equal(cannons + 1, Player.myEquipList.Where(e => e.ClassId == 1001).Sum(e => e.Amount));
             Assert.Contains(1003, Player.completedEvents);
@@ -254,6 +257,7 @@ namespace Game.Tests
             // Move and auto attack, with the move previewed first (double confirm).
             StartBattle(RoomType.Ectype, 2001, 4);
             Place(Ship(1, 0), 4, 0);
+            Hex(1, 0).AddBox();
             GameRun.Click("ModeBtn");
             Assert.Contains("ModeText [Text] \"手动移动+自动攻击\"", Host.Show());
             GameRun.Click("UnitPrefab_0_0");
@@ -261,9 +265,11 @@ namespace Game.Tests
             Assert.Equal(new Vector2(1, 0), Ship(0, 0).Cell.OffsetCoord);
             Assert.Equal(3, Ship(0, 0).MovementPoints);
             Assert.Equal(60, Ship(1, 0).Hp);
+            Assert.Equal(0, Grid.BoxNum);
             Tap("UnitPrefab_0_0");
             Assert.Equal(0, Ship(0, 0).MovementPoints);
             Assert.Equal(40, Ship(1, 0).Hp);
+            Assert.Equal(1, Grid.BoxNum);
 
             // Without the double confirm the click on the cell moves and attacks.
             StartBattle(RoomType.Ectype, 2001, 4);
@@ -334,6 +340,7 @@ namespace Game.Tests
             GameRun.Click("Hex_2_1");
             Assert.Equal(new Vector2(2, 1), Ship(0, 0).Cell.OffsetCoord);
             Assert.Equal(3, Ship(0, 0).MovementPoints);
+            Assert.Contains("CombatGui(Clone)/BoxNum [Text] \"0\"", Host.Show());
             GameRun.Click("UnitPrefab_0_0");
             Assert.Equal(0, Ship(0, 0).MovementPoints);
             Assert.Equal(0, Ship(0, 0).ActionPoints);

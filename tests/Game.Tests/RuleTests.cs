@@ -19,8 +19,19 @@ namespace Game.Tests
         [Fact]
         public void CsvLineKeepsListsAndObjectsWhole()
         {
-            List<string> cells = JsonImportD.Instance.DoFileToListStr("1,\"a\",[[1,2],[3,4]],{\"x\":1,\"y\":2},");
-            Assert.Equal(new[] { "1", "\"a\"", "[[1,2],[3,4]]", "{\"x\":1,\"y\":2}", "" }, cells);
+            List<string> cells = JsonImportD.Instance.DoFileToListStr("1,\"a\",\"b,c\",[[1,2],[3,4]],{\"x\":1,\"y\":2},");
+            Assert.Equal(new[] { "1", "\"a\"", "\"b,c\"", "[[1,2],[3,4]]", "{\"x\":1,\"y\":2}", "" }, cells);
+        }
+
+        [Fact]
+        public void FileUrlTextWithoutAByteOrderMarkKeepsItsFirstBytes()
+        {
+            string file = Path.Combine(Application.persistentDataPath, "rule_test_text.txt");
+            File.WriteAllText(file, "abcd");
+            Assert.Equal("abcd", LoadFileHelper.ReadAllTextByEncoding("file://" + file, System.Text.Encoding.UTF8));
+            File.WriteAllText(file, "ab", new System.Text.UTF8Encoding(true));
+            Assert.Equal("ab", LoadFileHelper.ReadAllTextByEncoding("file://" + file, System.Text.Encoding.UTF8));
+            File.Delete(file);
         }
 
         [Fact]
