@@ -86,7 +86,7 @@ namespace ClientLogic
             if (encoding == System.Text.Encoding.UTF8)
             {
                 byte[] bytes = textRequest.bytes;
-                int bomLength = bytes.Length >= 3 && bytes[0] == 0xEF && bytes[1] == 0xBB && bytes[2] == 0xBF ? 3 : 0;
+                int bomLength = bytes.AsSpan().StartsWith(System.Text.Encoding.UTF8.Preamble) ? System.Text.Encoding.UTF8.Preamble.Length : 0;
                 string resultString = System.Text.Encoding.UTF8.GetString(bytes, bomLength, bytes.Length - bomLength);
                 return resultString;
             }
